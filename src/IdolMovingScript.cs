@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class IdolMovingScript : MonoBehaviour {
+
+    public Transform playerTransform;
+    private bool _bMoving;
+    private float step;
+    private float speed = 1.2f;
+    private float r;
+    private Vector3 starterPosition;
+
+	// Use this for initialization
+	void Start () {
+        // The step is based on the fixed timestep but applied once per Update, so speed varies
+        // with frame rate.
+        step = speed * Time.fixedDeltaTime;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+        if (_bMoving)
+        {
+            r += step;
+            // Slerp on a growing factor accelerates the idol toward the player each frame.
+            transform.position = Vector3.Slerp(transform.position, playerTransform.position, r);
+
+            // Stops halfway on r, near the player, then returns to the start and awards the idol.
+            if (r >= 0.5f)
+            {
+                transform.position = starterPosition;
+                _bMoving = false;
+                gameObject.SetActive(false);
+                UIController.Instance.AddIdol();
+                AudioControllerScript.Instance.PlayCollectPowerUp();
+            }
+        }
+	}
+
+
+    public void StartMoving()
+    {
+        starterPosition = transform.position;
+        transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+        transform.localRotation = playerTransform.localRotation;
+        r = 0f;
+        _bMoving = true;
+        
+    }
+
+
+}
