@@ -50,6 +50,7 @@ public class CoinBarController : MonoBehaviour
         //set ability bar always empty on begining
         uiMask.localPosition = _v3PositionOfEmptyCoinBar;
         fullBarEffektParticle.SetActive(false);
+        InstantiatePoolOfCoins();
 	}
 	
 	void Update () 

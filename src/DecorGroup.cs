@@ -59,7 +59,8 @@ public enum PLAYER_MOVEMENT {
     SLOW_RUN,
     DEAD,
     BURNED,
-    FALLING
+    FALLING,
+    NONE
 }
 
 public enum PLAYER_STATE {

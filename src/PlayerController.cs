@@ -216,7 +216,7 @@ public class PlayerController : MonoBehaviour {
             }//end of sprinting
             if (MAGNET_ON) {
                 if (!GameController.PLAYER_ABILITY_ACTIVE || 
-                    GameController.PLAYER_ABILITY != PlayerAbility.CoinMagnet) {
+                    GameController.PLAYER_ABILITY != PlayerAbility.Magnet) {
                     GameController.DISTANCE_WITH_MAGNET -= 1 / _fDivideMultiplierForSpeed *
                         (PLAYER_MOVEMENT_VAR == PLAYER_MOVEMENT.SPRINTING ? 1.35f : 1)
                         * translateKoeficient * speedOfPlayer;
@@ -303,7 +303,7 @@ public class PlayerController : MonoBehaviour {
                 * speedOfPlayer;
             if (MAGNET_ON) {
                 if (!GameController.PLAYER_ABILITY_ACTIVE ||
-                    GameController.PLAYER_ABILITY != PlayerAbility.CoinMagnet) {
+                    GameController.PLAYER_ABILITY != PlayerAbility.Magnet) {
                     GameController.DISTANCE_WITH_MAGNET -= 1 / _fDivideMultiplierForSpeed *
                         translateKoeficient
                         * speedOfPlayer;
@@ -564,10 +564,13 @@ public class PlayerController : MonoBehaviour {
         } else {
             UIController.Instance.tutorialOn = false;
             UIController.Instance.tutorialStage = 0;
-            // The Immortality ability revives by itself after 1 s. Otherwise the revive screen is
-            // offered while REVIVE_COUNT is at most 5, and after that the player gets the off
-            // screen.
+            // The Immortality ability, or else a bought resurrection (spent here), revives after
+            // 1 s. Otherwise the revive screen is offered while REVIVE_COUNT is at most 5, and
+            // after that the player gets the off screen.
             if (GameController.PLAYER_ABILITY_ACTIVE && GameController.PLAYER_ABILITY == PlayerAbility.Immortality) {
+                StartCoroutine(ReviveAfterDelay());
+            } else if (UIController.Instance.ressurecionBoughtIcon.activeSelf) {
+                UIController.Instance.UseRessurection();
                 StartCoroutine(ReviveAfterDelay());
             } else if (GameController.REVIVE_COUNT <= 5) {
                 UIController.Instance.ReviveScreenIn(false);

@@ -132,8 +132,8 @@ public class PlayerTriggerScript : MonoBehaviour {
             // still resets.
             if (!PlayerController.MAGNET_ON)
             {
-                // While the CROAACK_HIGH ability is active, coins are passed without collecting.
-                if (!GameController.PLAYER_ABILITY_ACTIVE || GameController.PLAYER_ABILITY != PlayerAbilities.CROAACK_HIGH)
+                // While the Magnet ability is active, coins are left to the magnet.
+                if (!GameController.PLAYER_ABILITY_ACTIVE || GameController.PLAYER_ABILITY != PlayerAbility.Magnet)
                 {
                     // Unparenting first keeps the coin's world position valid for the fly-to-bar
                     // effect after its platform moves on or is disabled.
@@ -152,7 +152,7 @@ public class PlayerTriggerScript : MonoBehaviour {
         {
             if (!PlayerController.MAGNET_ON)
             {
-                if (!GameController.PLAYER_ABILITY_ACTIVE || GameController.PLAYER_ABILITY != PlayerAbilities.CROAACK_HIGH)
+                if (!GameController.PLAYER_ABILITY_ACTIVE || GameController.PLAYER_ABILITY != PlayerAbility.Magnet)
                 {
                     other.transform.parent = null;
                     CoinBarController.Instance.AddCoinSilver(other.transform.position);
@@ -167,7 +167,7 @@ public class PlayerTriggerScript : MonoBehaviour {
         {
             if (!PlayerController.MAGNET_ON)
             {
-                if (!GameController.PLAYER_ABILITY_ACTIVE || GameController.PLAYER_ABILITY != PlayerAbilities.CROAACK_HIGH)
+                if (!GameController.PLAYER_ABILITY_ACTIVE || GameController.PLAYER_ABILITY != PlayerAbility.Magnet)
                 {
                     other.transform.parent = null;
                     CoinBarController.Instance.AddCoinGold(other.transform.position);

@@ -968,7 +968,7 @@ public class SpawningController : MonoBehaviour
             switch (GameController.CURRENT_ENVIRONMENT)
             {
                 case 1://ked je prostredie normalne tak vmesi normal stale zahrna 3 stage normal, normal, normal+ruin
-                    if (GameController.CURRENT_PLATFORM_THEME == PlatformTheme.TEMPLE)
+                    if (GameController.CURRENT_PLATFORM_THEME == PlatformTheme.NORMAL)
                     {
                         // Temple to rock needs at least 3 segments since the last change. It also
                         // needs a coin flip, the single transition piece to be free, and no tunnel
@@ -1041,7 +1041,7 @@ public class SpawningController : MonoBehaviour
 
                 case 2:
                     //ked je prostredie desertne pesky
-                    if (GameController.CURRENT_PLATFORM_THEME == PlatformTheme.TEMPLE)
+                    if (GameController.CURRENT_PLATFORM_THEME == PlatformTheme.NORMAL)
                     {
                         gobj = GetNextFreeSimpleRoad(straight);
                     }
@@ -1053,7 +1053,7 @@ public class SpawningController : MonoBehaviour
 
                 default:
                     //ked je prostredie ruined len drivove
-                    if (GameController.CURRENT_PLATFORM_THEME == PlatformTheme.TEMPLE)
+                    if (GameController.CURRENT_PLATFORM_THEME == PlatformTheme.NORMAL)
                     {
                         gobj = GetNextFreeSimpleRoad(straight);
                     }
@@ -1555,6 +1555,7 @@ public class SpawningController : MonoBehaviour
     #region methods for pools templePatterns
     public void TunelEnter()
     {
+        StartCoroutine(TunelEnterCoroutine());
     }
 
     IEnumerator TunelEnterCoroutine()
@@ -1570,6 +1571,7 @@ public class SpawningController : MonoBehaviour
             {
                 materialsInScene[i].SetColor("_Color", startColor);
             }
+            t += step;
             yield return null;
         }
     }

@@ -812,7 +812,7 @@ public class UIController : MonoBehaviour {
     public void DailyIn() {
         // Re-arms the one-time claim for this showing of the daily window.
         _bCanClickDaily = true;
-        showCoinsInDaily.text = "500";
+        showCoinsInDaily.text = "1000";
         dailyRewardText.text = LanguageControllerScript.Instance.GetDailyBonus();
         claimText.text = LanguageControllerScript.Instance.GetClaim();
         _uiAnimator.SetTrigger("DailyIn");
@@ -2079,6 +2079,7 @@ public class UIController : MonoBehaviour {
         } else {
             PlayerPrefs.SetInt("HeadStartAvailable", 0);
         }
+        PlayerPrefs.SetInt("RessurectionAvailable", ressurecionBoughtIcon.activeSelf ? 1 : 0);
 
         string data1 = skinsCostValues[0] + string.Empty;
         for (int i = 1; i < skinsCostValues.Length; i++) {

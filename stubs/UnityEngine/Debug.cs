@@ -1,0 +1,23 @@
+// Stands in for UnityEngine.Debug: log lines go to the console.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.WriteLine("warning: " + message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.WriteLine("error: " + message);
+        }
+    }
+}

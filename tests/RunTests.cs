@@ -1,0 +1,270 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Game;
+
+/// <summary>Jobs 2 to 6: the run, steering, hazards, coins and the ability bar, power-ups.</summary>
+public class RunTests
+{
+    static IEnumerable<GameObject> LaidCoins => SpawningController.Instance.poolOfCoins.Where(c => c.activeInHierarchy);
+
+    [Fact]
+    public void PlayLeadsToARunThatGainsDistanceAndScoreWithPlatformsSpawnedAhead()
+    {
+        Start();
+        Assert.Equal(PLAYER_MOVEMENT.NONE, Movement);
+        Play();
+        Wait(3f);
+        Assert.True(Running);
+        Assert.True(UI.distanceRun > 10f);
+        Assert.True(UI.score > 0);
+        Assert.Equal(UI.score.ToString(), UI.scoreInGame.text);
+        Assert.True(GameController.SEGMENT_COUNTER > 0);
+        Vector3 position = Player.transform.position, forward = Player.transform.forward;
+        Assert.Contains(Host.FindAll<PlatformScript>(), p => p.gameObject.activeInHierarchy && !p.starter
+            && Vector3.Dot(p.endOfPlatformPosition[0].position - position, forward) > 5f);
+    }
+
+    [Fact]
+    public void ALongRunRisesInSpeedAndDifficultyChangesThemeAndShowsRecordAndMilestoneBanners()
+    {
+        // A head start keeps the player safe (invulnerable, turning by himself) for the whole run.
+        Start("HeadStartAvailable", 1, "BestDistance", 40f);
+        Play();
+        Assert.Equal(PLAYER_MOVEMENT.SPRINTING, Movement);
+        Assert.True(Until(() => UI.distanceInDistanceBar.text == Text(168, 0), 6f), "no record banner");
+        var themes = new HashSet<PlatformTheme>();
+        Assert.True(Until(() => themes.Add(GameController.CURRENT_PLATFORM_THEME) | UI.distanceInDistanceBar.text == "250 m", 30f), "no 250 m banner");
+        Assert.Equal(500, UI.distanceAfterShowDistanceBar);
+        Assert.True(Player.translateKoeficient > 1.18f);
+        Assert.True(Until(() => GameController.GAME_DIFFICULTY > 0, 30f), "the difficulty stays");
+        Assert.True(themes.Count > 1, "the theme never changes");
+    }
+
+    [Fact]
+    public void SwipesJumpSlideAndStumbleToASideLaneAndTiltPicksTheLane()
+    {
+        Start();
+        PlayAndRecover();
+        Do("swipe up");
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.JUMPING, 1f));
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.NONE, 3f));
+        Do("swipe down");
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.SLIDING, 1f));
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.NONE, 3f));
+        Do("tilt 0.2");
+        Assert.Equal(2, GameController.PLAYER_POSITION_ON_LINE);
+        Do("tilt -0.1");
+        Assert.Equal(-1, GameController.PLAYER_POSITION_ON_LINE);
+        Do("tilt 0");
+        Do("swipe left");
+        Assert.Equal(PLAYER_MOVEMENT.TRIPPED, Movement);
+        Assert.Equal(-2, GameController.PLAYER_POSITION_ON_LINE);
+        Assert.True(Player.kingKong.activeSelf);
+    }
+
+    [Fact]
+    public void TheSwipeRecogniserFiresOnLengthOrOnTimeoutByTheLongerAxis()
+    {
+        Start();
+        var swipes = new List<SWIPE>();
+        SwipeController.FINGER_SWIPE_DELEGATE += s => swipes.Add(s);
+        float duration = Host.FindAll<SwipeController>()[0].durationOfSwipe, height = Screen.height;
+        Vector3 middle = new Vector3(Screen.width / 2f, height / 2f);
+
+        // Past the minimal length: at once.
+        Host.SetMouse(middle, true);
+        Host.Frame();
+        Host.SetMouse(middle + new Vector3(0f, -0.15f * height), true);
+        Host.Frame();
+        Assert.Equal(new[] { SWIPE.DOWN }, swipes);
+
+        // A short drag released before the timeout: none; held past it: by its longer axis.
+        Host.SetMouse(middle, false);
+        Host.Frame();
+        Host.SetMouse(middle, true);
+        Host.Frame();
+        Host.SetMouse(middle + new Vector3(0.03f * height, 0.01f * height), false);
+        Host.Frame();
+        Assert.Single(swipes);
+        Host.SetMouse(middle, true);
+        Host.Frame();
+        Host.SetMouse(middle + new Vector3(0.03f * height, 0.01f * height), true);
+        Host.Run(duration + 0.1f);
+        Assert.Equal(new[] { SWIPE.DOWN, SWIPE.RIGHT }, swipes);
+    }
+
+    [Fact]
+    public void ACornerTurnedGoesOnAMissedOneFallsAndAWrongTurnIsMarked()
+    {
+        // The tutorial's first piece is always a right corner, and a fall starts it again.
+        Start("Tutorial", 1);
+        AutoTurn = false;
+        Play();
+        Assert.True(Until(() => Player.isInRotatePos, 15f), "no corner");
+        Do("swipe right");
+        Assert.True(Until(() => !Player.isInRotatePos, 3f));
+        Assert.Equal(PLAYER_ORIENTATION.RIGHT, Player.playerOrientation);
+        Assert.False(Player.diedAfterDidntRotate);
+        Kill();
+
+        Assert.True(Until(() => Running && Player.playerOrientation == PLAYER_ORIENTATION.FORWARD, 3f));
+        Assert.True(Until(() => Player.isInRotatePos, 15f), "no corner");
+        Assert.True(Until(() => !Player.isInRotatePos, 3f));
+        Assert.True(Player.diedAfterDidntRotate);
+        Assert.Equal(PLAYER_ORIENTATION.FORWARD, Player.playerOrientation);
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 5f), "no fall");
+        Assert.Equal(Text(9, 0), UI.tutorialText.text);
+
+        Assert.True(Until(() => Running, 3f));
+        Assert.True(Until(() => Player.isInRotatePos, 15f), "no corner");
+        Do("swipe left");
+        Assert.True(Until(() => !Player.isInRotatePos, 3f));
+        Assert.Equal(PLAYER_ORIENTATION.LEFT, Player.playerOrientation);
+        Assert.True(Player.diedAfterDidntRotate && Player.rotate180degreesOnRevive);
+    }
+
+    [Fact]
+    public void AJumpObstacleIsSurvivedBySwipingUpAndKillsWithoutASwipe()
+    {
+        Start();
+        Play();
+        Do("swipe up");
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.JUMPING, 1f));
+        GameObject obstacle = PutOnPlayer(Piece(SpawningController.Instance.poolOfSimpleJumpObstacles, "Jump"), "Jump");
+        Wait(0.1f);
+        Assert.NotEqual(PLAYER_MOVEMENT.DEAD, Movement);
+        obstacle.SetActive(false);
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.NONE, 3f));
+        Kill();
+        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f));
+    }
+
+    [Fact]
+    public void SlidingPassesUnderBombsKillSpikesRiseAndTripFlamesBurnToDeath()
+    {
+        Start("TotalCoins", 10000);
+        SpawningController spawning = SpawningController.Instance;
+        Play();
+        Do("swipe down");
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.SLIDING, 1f));
+        PutOnPlayer(Piece(spawning.poolOfSimpleSlideObstacles, "Slide"), "Slide");
+        Wait(0.1f);
+        Assert.NotEqual(PLAYER_MOVEMENT.DEAD, Movement);
+
+        PutOnPlayer(spawning.poolOfSimpleTripObstacles.First(o => o.name.Contains("Bomberman")), "Explosion");
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 1f), "the bomb does not kill");
+        Revive();
+
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.RUNNING, 5f));
+        GameObject spikes = PutOnPlayer(Piece(spawning.poolOfSimpleSpikeObstacles, "SpikeTrigger"), "SpikeTrigger");
+        Wait(0.1f);
+        Assert.True(spikes.GetComponent<SpikeTrigger>().anim.GetBool("SpikeIn"));
+        PutOnPlayer(spikes, "Stumble");
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.TRIPPED, 1f), "the spikes do not trip");
+
+        PutOnPlayer(Piece(spawning.poolOfSimpleJumpObstacles, "Flames"), "Flames");
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.BURNED, 1f), "the flames do not burn");
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 2f), "the burn does not kill");
+    }
+
+    [Fact]
+    public void StumblingAgainWhileTheApeChasesLetsItCatchThePlayer()
+    {
+        Start();
+        Play();
+        Assert.Equal(PLAYER_MOVEMENT.TRIPPED, Movement);
+        Assert.True(Player.kingKong.activeSelf);
+        Do("swipe right");
+        Assert.True(Player.kingkongKillPlayer);
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 3f), "the ape does not catch him");
+    }
+
+    [Fact]
+    public void CoinsCountByTierAndAFullBarFiresTheIdolAbility()
+    {
+        Start();
+        Play();
+        Coin("BronzeCoin");
+        Coin("SilverCoin");
+        Coin("GoldCoin");
+        Assert.Equal(6, UI.coinsCollected);
+        Assert.Equal("6", UI.coinsInGame.text);
+        Assert.True(Until(() => { Coin("BronzeCoin"); return Goals.abilitiesUsed > 0; }, 15f), "the bar never fills");
+        int coins = UI.coinsCollected;
+        Wait(1.5f);
+        Assert.Equal(coins + 50, UI.coinsCollected);
+        Assert.False(CoinBarController.Instance.IsBarFull());
+    }
+
+    [Fact]
+    public void TheMagnetOutfitsAbilityDrainsTheBarAndImmortalityRevivesWithoutTheWindow()
+    {
+        Start("AndyTexture", 2, "TotalCoins", 0);
+        Assert.Equal(PlayerAbility.Magnet, GameController.PLAYER_ABILITY);
+        Play();
+        Assert.True(Until(() => { Coin("BronzeCoin"); return GameController.PLAYER_ABILITY_ACTIVE; }, 15f), "the bar never fills");
+        Assert.True(Player.magnetParticle.gameObject.activeSelf);
+        Assert.True(Until(() => !GameController.PLAYER_ABILITY_ACTIVE, 12f), "the bar does not drain");
+        Assert.False(Player.magnetParticle.gameObject.activeSelf);
+
+        Start("AndyTexture", 4);
+        Play();
+        Assert.True(Until(() => { Coin("BronzeCoin"); return GameController.PLAYER_ABILITY_ACTIVE; }, 15f), "the bar never fills");
+        Kill();
+        Assert.True(Until(() => Running, 2f), "no revive");
+        Assert.False(UI.reviveScreen.activeSelf);
+    }
+
+    [Fact]
+    public void CoinTiersFollowTheCoinsUpgradeAndTheDistance()
+    {
+        Start("CoinsUpgrade", 5, "HeadStartAvailable", 1);
+        Play();
+        Assert.True(Until(() => LaidCoins.Any(), 10f), "no coins laid");
+        Assert.All(LaidCoins, c => Assert.Equal("BronzeCoin", c.tag));
+        UI.distanceRun = 2100f;
+        Assert.True(Until(() => LaidCoins.Any(c => c.tag == "GoldCoin"), 15f), "no gold coins past 2000 m");
+        Assert.True(Until(() => LaidCoins.Any(c => c.tag == "SilverCoin"), 15f), "no silver coins past 1000 m");
+    }
+
+    [Fact]
+    public void PowerUpsMagnetTakesCoinsWithItsBonusInvulnerabilityProtectsAndTheIdolPays()
+    {
+        Start("MagnetUpgrade", 3, "IdolUpgrade", 1);
+        Play();
+        SpawningController spawning = SpawningController.Instance;
+        PutOnPlayer(spawning.magnetSpawned, "Magnet");
+        Assert.True(Until(() => PlayerController.MAGNET_ON, 1f));
+        Assert.True(Player.magnetParticle.gameObject.activeSelf);
+        Coin("GoldCoin");
+        Wait(0.1f);
+        Assert.Equal(6, UI.coinsCollected);
+
+        PutOnPlayer(spawning.idolSpawned, "Idol");
+        Assert.True(Until(() => UI.coinsCollected == 106, 1f));
+
+        PutOnPlayer(spawning.invulnerabilitySpawned, "Invulnerability");
+        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.SPRINTING, 1f));
+        PutOnPlayer(Piece(spawning.poolOfSimpleJumpObstacles, "Jump"), "Jump");
+        Wait(0.2f);
+        Assert.Equal(PLAYER_MOVEMENT.SPRINTING, Movement);
+    }
+
+    [Fact]
+    public void PoolsGrowWhenNoPieceIsFree()
+    {
+        Start();
+        SpawningController spawning = SpawningController.Instance;
+        int coins = spawning.poolOfCoins.Count;
+        for (int i = 0; i <= coins; i++)
+            spawning.GetFreeCoin();
+        Assert.Equal(coins + 1, spawning.poolOfCoins.Count);
+
+        spawning.poolOfSimpleTripObstacles.ForEach(o => o.SetActive(true));
+        int trips = spawning.poolOfSimpleTripObstacles.Count;
+        Assert.False(spawning.GetSimpleTripObstacle().activeSelf);
+        Assert.Equal(trips + 1, spawning.poolOfSimpleTripObstacles.Count);
+    }
+}
