@@ -64,8 +64,21 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get { return ReferenceEquals(_parent, null) ? _localRotation : _parent.rotation * _localRotation; }
-            set { _localRotation = ReferenceEquals(_parent, null) ? value : Quaternion.Inverse(_parent.rotation) * value; }
+            get { return ReferenceEquals(_parent, null) ? _localRotation : _parent.rotation * Mirror(_localRotation, _parent.LossyScale()); }
+            set { _localRotation = ReferenceEquals(_parent, null) ? value : Mirror(Quaternion.Inverse(_parent.rotation) * value, _parent.LossyScale()); }
+        }
+
+        // Under a parent mirrored on an axis (a negative scale) the local rotation turns the
+        // mirrored way, as the drawn object does.
+        static Quaternion Mirror(Quaternion q, Vector3 scale)
+        {
+            if (scale.x < 0f)
+                q = new Quaternion(q.x, -q.y, -q.z, q.w);
+            if (scale.y < 0f)
+                q = new Quaternion(-q.x, q.y, -q.z, q.w);
+            if (scale.z < 0f)
+                q = new Quaternion(-q.x, -q.y, q.z, q.w);
+            return q;
         }
 
         public Vector3 forward
