@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -109,7 +108,6 @@ public static partial class RunnerWorld
         // The values a run is reset to.
         playerController.speedOfPlayer = 0.2f;
         playerController.translateKoeficient = 1.5f;
-        playerController.timeForRefreshFromStumble = 3.5f;
         playerController.playerMaterials = new Material[] { laraMaterial, andyMaterial };
         playerController.invulnerabilityMaterial = invulnerabilityMaterial;
 
@@ -191,17 +189,18 @@ public static partial class RunnerWorld
 
     /// <summary>
     /// The clips a script leans on. The curve's sign is the ground state (PlayerController): a jump
-    /// lifts the body, a slide holds it below 0. The 0.6 s jump carries the player 7 (at the start's
-    /// 0.236 a fixed step) to 9.6 (at the top 0.32) along the track: well over an obstacle's
-    /// trigger (0.6 deep) or a 2 long gap, and down again before the next obstacle point (12 on).
+    /// lifts the body, a slide holds it below 0. The 0.55 s jump carries the player 4.8 (0.175 a
+    /// fixed step, the slow start) to 8.8 (0.32, the top speed) along the track: over an
+    /// obstacle's trigger (0.6 deep) or a 2 long gap, and down again before the next obstacle
+    /// point, 11 or more on.
     /// </summary>
     static void AddPlayerClips(Animator animator)
     {
-        AnimationClip jump = Clip("jump", 0.6f, "JumpHeight",
-            new Keyframe(0f, 0f), new Keyframe(0.1f, 0.9f), new Keyframe(0.28f, 1.3f), new Keyframe(0.46f, 0.9f), new Keyframe(0.6f, 0f));
+        AnimationClip jump = Clip("jump", 0.55f, "JumpHeight",
+            new Keyframe(0f, 0f), new Keyframe(0.09f, 0.9f), new Keyframe(0.26f, 1.3f), new Keyframe(0.42f, 0.9f), new Keyframe(0.55f, 0f));
         jump.events.Add(new AnimationEvent { time = 0f, functionName = "JumpStartedEvent" });
-        jump.events.Add(new AnimationEvent { time = 0.28f, functionName = "EventEndOfMovingUp" });
-        jump.events.Add(new AnimationEvent { time = 0.6f, functionName = "JumpEndedEvent" });
+        jump.events.Add(new AnimationEvent { time = 0.26f, functionName = "EventEndOfMovingUp" });
+        jump.events.Add(new AnimationEvent { time = 0.55f, functionName = "JumpEndedEvent" });
         animator.AddClip("jump", jump);
 
         AnimationClip slide = Clip("slide", 0.75f, "JumpHeight", new Keyframe(0f, -1f), new Keyframe(0.75f, -1f));

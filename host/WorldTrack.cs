@@ -12,7 +12,7 @@ using UnityEngine;
 /// the turn, so the player turns on the crossing. Lanes: PlayerController puts the player
 /// 0.3 x PLAYER_POSITION_ON_LINE from the middle line (±0.6 by tilt or a stumble, ±1.2 on wood), so
 /// side-lane things stand at x ±0.6 and obstacles span the widest road. Every trigger is at least
-/// 0.6 deep along the run: the player moves at most 0.2 x 1.6 x 1.35 = 0.43 a fixed step.
+/// 0.5 deep along the run: the player moves at most 0.2 x 1.6 x 1.35 = 0.43 a fixed step.
 /// </summary>
 public static partial class RunnerWorld
 {
@@ -28,6 +28,8 @@ public static partial class RunnerWorld
     const float SIDE_LANE = 0.6f;
     const float COIN_HEIGHT = 0.6f;
     const float SEA_LEVEL = -60f;
+    // The starter runs from 10 behind the player to 45 ahead.
+    const float STARTER_LENGTH = 45f;
 
     static void BuildTrack(SpawningController spawning)
     {
@@ -225,16 +227,16 @@ public static partial class RunnerWorld
         return Host.Prefab(road.gameObject);
     }
 
-    // The temple starter: active under the player, from 10 behind him; no pattern (starter).
+    // The temple starter: active under the player, a calm stretch; no pattern (starter).
     static PlatformScript BuildStarter(Material material)
     {
         PlatformScript starter = Platform("Temple starter", PlatformState.TEMPLE_FOWARD, PlatformTheme.NORMAL);
         starter.starter = true;
         float h = TEMPLE_WIDTH / 2f;
-        Floor(starter.transform, -h, h, -10f, ROAD_LENGTH + 6f, 0f, material);
-        starter.endOfPlatformPosition = new Transform[] { Exit(starter, new Vector3(0f, 0f, ROAD_LENGTH + 6f), 0f) };
-        starter.spawningColliderLeft = Gate(starter.transform, "SpawnForward", "SpawnForward", new Vector3(0f, 0f, ROAD_LENGTH + 6f - SPAWN_BEFORE_END), 0f, TEMPLE_WIDTH + 2f);
-        Gate(starter.transform, "Despawn", "Despawn", new Vector3(0f, 0f, ROAD_LENGTH + 6f + DESPAWN_AFTER_END), 0f, TEMPLE_WIDTH + 2f);
+        Floor(starter.transform, -h, h, -10f, STARTER_LENGTH, 0f, material);
+        starter.endOfPlatformPosition = new Transform[] { Exit(starter, new Vector3(0f, 0f, STARTER_LENGTH), 0f) };
+        starter.spawningColliderLeft = Gate(starter.transform, "SpawnForward", "SpawnForward", new Vector3(0f, 0f, STARTER_LENGTH - SPAWN_BEFORE_END), 0f, TEMPLE_WIDTH + 2f);
+        Gate(starter.transform, "Despawn", "Despawn", new Vector3(0f, 0f, STARTER_LENGTH + DESPAWN_AFTER_END), 0f, TEMPLE_WIDTH + 2f);
         Serialized(starter);
         return starter;
     }
@@ -346,8 +348,8 @@ public static partial class RunnerWorld
     static void BuildPatterns(SpawningController spawning)
     {
         float s = SIDE_LANE;
-        // Obstacle points 12 apart, also across pieces (18 to the next piece's 6): room to land
-        // from one jump and take the next at the top speed.
+        // Obstacle points 11 or more apart, also across pieces (18 to the next piece's 6): room
+        // to land from one jump and take the next at the top speed.
         spawning.templeSimplePatterns = new GameObject[] {
             new PatternBuilder("Temple pattern 1", PatternShape.STRAIGHT)
                 .Obstacle(OBSTACLE_TYPE.JUMP, false, new Vector3(0f, 0f, 6f))
@@ -397,7 +399,7 @@ public static partial class RunnerWorld
                 .Ability(new Vector3(0f, 0.8f, 10f))
                 .Prefab(),
             new PatternBuilder("Temple corner pattern 2", PatternShape.CORNER)
-                .Obstacle(OBSTACLE_TYPE.JUMP, false, new Vector3(10f, 0f, CROSSING), 90f)
+                .Obstacle(OBSTACLE_TYPE.JUMP, false, new Vector3(8f, 0f, CROSSING), 90f)
                 .Trip(new Vector3(s, 0f, 8f))
                 .Coins(Line(-s, 1f, 11f))
                 .Prefab()
@@ -563,7 +565,7 @@ public static partial class RunnerWorld
         coin.tag = "BronzeCoin";
         BoxCollider box = coin.AddComponent<BoxCollider>();
         box.isTrigger = true;
-        box.size = new Vector3(0.4f, 0.4f, 0.4f);
+        box.size = new Vector3(0.5f, 0.5f, 0.5f);
         coin.AddComponent<MeshRenderer>().material = coinBronze;
         spawning.coinsPrefabs = Host.Prefab(coin);
         spawning.idolPrefab = PowerUp("Idol", "Idol");

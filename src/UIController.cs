@@ -943,6 +943,7 @@ public class UIController : MonoBehaviour {
         print("toto sa dajak spustilo?");
         _iIndexOfScreen = 7;
         canSkipScoreAnim = false;
+        score = (int)(distanceRun * ObjectivesController.Instance.currentMultiplier) + ((coinsCollected * 4) * ObjectivesController.Instance.currentMultiplier);
         // The equipped asset index picks an end-of-run bonus. Results are truncated, so 9 coins at
         // 10% adds 0 and 25 coins at 10% adds 2.
         switch (_iCurrentAndyAsset) {
@@ -985,7 +986,6 @@ public class UIController : MonoBehaviour {
     /* SCORE COROUTINE OF NEW SCORE ANIMATION */
     IEnumerator NewResultTimingCoroutine() {
         print("Ideme do coroutiny na score");
-        score = (int)(distanceRun * ObjectivesController.Instance.currentMultiplier) + ((coinsCollected * 4) * ObjectivesController.Instance.currentMultiplier);
         ObjectivesController.Instance.ObjectivesInScoreStarter();
 
         scoreItemsPosition.localPosition = new Vector3(2.5f, 6.23f, 0);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -54,8 +53,7 @@ static class Game
     {
         foreach (var (field, value) in Initial)
             field.SetValue(null, Copy(value));
-        AutoTurn = true;
-        AutoDodge = false;
+        AutoTurn = AutoDodge = true;
         Console.SetOut(Output = new StringWriter());
         PlayerPrefs.FilePath = PrefsFile;
         for (int i = 0; i < prefs.Length; i += 2)
@@ -69,6 +67,8 @@ static class Game
             }
         }
         PlayerPrefs.Save();
+        // The world is random: one seed, so a test repeats.
+        UnityEngine.Random.InitState(2);
         Commands.Start();
         Assert.NotNull(UIController.Instance);
     }
@@ -80,8 +80,8 @@ static class Game
 
     public static void Tap(string handler) => Do("tap " + handler);
 
-    /// <summary>Whether Until swipes toward each corner the player runs into, and over or under each obstacle ahead, as a player would.</summary>
-    public static bool AutoTurn = true, AutoDodge = false;
+    /// <summary>Whether Until swipes toward each corner the player runs into, and over each hole and over or under each obstacle ahead, as a player would.</summary>
+    public static bool AutoTurn = true, AutoDodge = true;
 
     /// <summary>Runs frames until the condition holds or the time is over; tells whether it holds.</summary>
     public static bool Until(Func<bool> condition, float seconds = 10f)
@@ -105,9 +105,13 @@ static class Game
     {
         if (AutoTurn && Player.isInRotatePos && !Player.rotatePlayerOnColliderLeave)
             return Player.rotateleftOnRevive ? "swipe left" : "swipe right";
-        if (!AutoDodge || Player.playerState != PLAYER_STATE.NONE)
+        if (!AutoDodge || Player.playerState != PLAYER_STATE.NONE || Player.isInRotatePos)
             return null;
         Transform player = Player.transform;
+        RaycastHit hit;
+        if (Physics.Raycast(player.position + player.forward * 2f + Vector3.up, Vector3.down, out hit, 200f, 1 << LayerMask.NameToLayer("Walkable"))
+            && player.position.y - hit.point.y > 1.5f)
+            return "swipe up";
         foreach (Collider c in Host.FindAll<Collider>())
         {
             string tag = c.gameObject.tag;
@@ -163,23 +167,34 @@ static class Game
     public static void Kill()
     {
         Assert.True(Until(() => Movement != PLAYER_MOVEMENT.SPRINTING, 40f), "the player stays invulnerable");
+        bool dodge = AutoDodge;
+        AutoDodge = false;
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.NONE, 2f));
         GameObject obstacle = PutOnPlayer(Piece(SpawningController.Instance.poolOfSimpleJumpObstacles, "Jump"), "Jump");
         Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 1f), "the player does not die");
         obstacle.SetActive(false);
+        AutoDodge = dodge;
+    }
+
+    /// <summary>Waits for the revive window after a death.</summary>
+    public static void ReviveWindow()
+    {
+        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f), "no revive window");
+        Wait(0.1f);
     }
 
     /// <summary>Pays for the revive the window offers, and waits out the countdown.</summary>
     public static void Revive()
     {
-        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f), "no revive window");
+        ReviveWindow();
         Tap("UIController.RevivePlayerCoins");
-        Assert.True(Until(() => Time.timeScale == 1f && Running, 6f), "no revive");
+        Assert.True(Until(() => !UI.countDownAfterResuming.gameObject.activeSelf && Time.timeScale == 1f && Running, 6f), "no revive");
     }
 
     /// <summary>Declines the revive and waits for the results' tally.</summary>
     public static void Results()
     {
-        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f), "no revive window");
+        ReviveWindow();
         Tap("UIController.ReviveScreenOff");
         Assert.True(UI.scoreMenu.activeSelf);
         Wait(6.5f);

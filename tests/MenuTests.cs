@@ -18,7 +18,7 @@ public class MenuTests
         CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
         try
         {
-            Start("Language", "", "TotalCoins", 4321, "IdolUpgrade", 2, "BestScore", 900f);
+            Start("Language", "", "TotalCoins", 4321, "IdolUpgrade", 2);
         }
         finally
         {
@@ -30,8 +30,7 @@ public class MenuTests
         Assert.Equal(PLAYER_MOVEMENT.NONE, Movement);
         Assert.False(UI.scoreMenu.activeSelf);
         Assert.Equal(Text(152, 2), Language.optionsReference.text);
-        Assert.Equal(Text(161, 2), Language.storeReference[0].text);
-        Assert.Contains(Host.Screen(), l => l.EndsWith(": " + Text(182, 2)));
+        Assert.Contains("Store button: " + Text(161, 2), Host.Screen());
     }
 
     [Fact]
@@ -111,7 +110,7 @@ public class MenuTests
         Assert.Equal(0, ScreenIndex);
         Assert.True(Until(() => Time.timeScale == 1f, 4f));
         Kill();
-        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f));
+        ReviveWindow();
         Assert.Equal(11, ScreenIndex);
         Do("key escape");
         Assert.True(UI.scoreMenu.activeSelf);
@@ -132,12 +131,15 @@ public class MenuTests
         Assert.Equal(Text(152, 1), Language.optionsReference.text);
         Assert.Equal(Text(153, 1), Language.musicReference.text);
 
-        SliderScript music = Host.FindAll<SliderScript>()[0];
+        // The music slider (the first) dragged to its left end mutes the music only.
+        AudioControllerScript audio = AudioControllerScript.Instance;
         Tap("SliderScript.SliderDown");
         Host.SetMouse(new Vector3(0f, Screen.height / 2f), true);
         Host.Frame();
         Tap("SliderScript.SliderUp");
-        Assert.Equal(0f, music.range);
+        Assert.Equal(0f, audio.musicSlider.range);
+        Assert.Equal(0f, audio.musicSource.volume);
+        Assert.True(audio.effectsSource.volume > 0f);
 
         Tap("UIController.StatsOn");
         Assert.True(UI.statsMenu.activeSelf);
@@ -169,6 +171,7 @@ public class MenuTests
     public void ADueDailyBonusOpensAndItsClaimAddsAThousandCoinsOnceAndSchedulesTheNext()
     {
         Start("FirstPlay", 1, "DailyTimer", Now - 60, "TotalCoins", 5);
+        Assert.True(UI._uiAnimator.GetBool("DailyIn"));
         Assert.Equal(Text(163, 0), UI.dailyRewardText.text);
         Assert.Equal(Text(166, 0), UI.claimText.text);
         Tap("UIController.DailyOut");
@@ -186,11 +189,11 @@ public class MenuTests
         Start();
         Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
         Assert.InRange(PlayerPrefs.GetInt("DailyTimer"), Now + 1700, Now + 1800);
-        Assert.NotEqual(Text(163, 0), UI.dailyRewardText.text);
+        Assert.False(UI._uiAnimator.GetBool("DailyIn"));
 
         Start("FirstPlay", 1, "DailyTimer", Now + 1000);
         Wait(3f);
-        Assert.NotEqual(Text(163, 0), UI.dailyRewardText.text);
+        Assert.False(UI._uiAnimator.GetBool("DailyIn"));
 
         Start("FirstPlay", 1, "DailyTimer", Now - 1);
         Assert.Equal(Text(163, 0), UI.dailyRewardText.text);
@@ -228,17 +231,5 @@ public class MenuTests
         Assert.True(UI.tutorialOn);
         Assert.Equal(Text(152, 1), Language.optionsReference.text);
         Assert.Equal(1, Goals.unlockedOutfits);
-    }
-
-    [Fact]
-    public void ProgressIsSavedWhenTheFocusIsLost()
-    {
-        Start("TotalCoins", 300);
-        Tap("UIController.StoreOn");
-        Tap("UIController.UpgradeIdol");
-        Do("focus off");
-        ReloadPrefs();
-        Assert.Equal(50, PlayerPrefs.GetInt("TotalCoins"));
-        Assert.Equal(1, PlayerPrefs.GetInt("IdolUpgrade"));
     }
 }

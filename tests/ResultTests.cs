@@ -13,7 +13,7 @@ public class ResultTests
         Start("TotalCoins", 1500);
         Play();
         Kill();
-        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f));
+        ReviveWindow();
         Assert.Equal("1000", UI.reviveCostText.text);
         Assert.Equal(Text(179, 0), UI.reviveText.text);
         Tap("UIController.RevivePlayerCoins");
@@ -36,7 +36,7 @@ public class ResultTests
         for (int count = 1; count <= 5; count++)
         {
             Kill();
-            Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f));
+            ReviveWindow();
             Assert.Equal((1000 * count).ToString(), UI.reviveCostText.text);
             Revive();
         }
@@ -52,13 +52,13 @@ public class ResultTests
         Start("TotalCoins", 999);
         Play();
         Kill();
-        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f));
+        ReviveWindow();
         Tap("UIController.RevivePlayerCoins");
+        Assert.Equal(Color.red, UI.totalCoinsInRevive.color);
         Wait(0.2f);
         Assert.Equal(999, UI.totalCoins);
         Assert.True(UI.reviveScreen.activeSelf);
         Assert.Equal(PLAYER_MOVEMENT.DEAD, Movement);
-        Assert.Equal(Color.red, UI.totalCoinsInRevive.color);
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class ResultTests
     [Fact]
     public void TheResultsScoreIsDistancePlusFourACoinTimesTheMultiplierWithTheAssetsBonus()
     {
-        // Asset 5 adds 10 % to the coins and to the score at the results.
+        // Asset 5 adds 10 % to the coins and to the score of the run at the results.
         Start("MultiplierNEW", 3, "AndyAsset", 5, "AssetsCost", "0 5000 10000 15000 20000 0 50000");
         Play();
         for (int i = 0; i < 10; i++)
@@ -102,7 +102,7 @@ public class ResultTests
         float distance = UI.distanceRun;
         Results();
         Assert.Equal("33", UI.coinsInScore.text);
-        int score = (int)(distance * 3) + 33 * 4 * 3;
+        int score = (int)(distance * 3) + 30 * 4 * 3;
         Assert.Equal(score + (int)(score * 0.1f), UI.score);
     }
 
@@ -147,21 +147,21 @@ public class ResultTests
     {
         Start("TotalCoins", 4999);
         Play();
-        for (int run = 1; run <= 3; run++)
+        for (int run = 1; run <= 4; run++)
         {
-            if (run == 3)
+            if (run == 4)
                 Coin("BronzeCoin");
             Kill();
             Results();
-            Assert.Equal(run == 3, Goals.currentObjectives[0].skipButton.activeSelf);
-            if (run == 2)
+            Assert.Equal(run >= 3, Goals.currentObjectives[0].skipButton.activeSelf);
+            if (run == 3)
             {
                 // 4999 coins: the skip is refused, its cost blinks.
                 Tap("ObjectivesController.SkipObjective1");
                 Assert.False(UI.skipWindow.activeSelf);
                 Assert.Equal(Color.red, UI.skipCostTexts[0].color);
             }
-            if (run < 3)
+            if (run < 4)
                 Tap("UIController.RunAgain");
         }
         Assert.Equal(5000, UI.totalCoins);

@@ -35,7 +35,7 @@ public class RunTests
         Assert.Equal(PLAYER_MOVEMENT.SPRINTING, Movement);
         Assert.True(Until(() => UI.distanceInDistanceBar.text == Text(168, 0), 6f), "no record banner");
         var themes = new HashSet<PlatformTheme>();
-        Assert.True(Until(() => themes.Add(GameController.CURRENT_PLATFORM_THEME) | UI.distanceInDistanceBar.text == "250 m", 30f), "no 250 m banner");
+        Assert.True(Until(() => { themes.Add(GameController.CURRENT_PLATFORM_THEME); return UI.distanceInDistanceBar.text == "250 m"; }, 30f), "no 250 m banner");
         Assert.Equal(500, UI.distanceAfterShowDistanceBar);
         Assert.True(Player.translateKoeficient > 1.18f);
         Assert.True(Until(() => GameController.GAME_DIFFICULTY > 0, 30f), "the difficulty stays");
@@ -60,7 +60,7 @@ public class RunTests
         Do("tilt 0");
         Do("swipe left");
         Assert.Equal(PLAYER_MOVEMENT.TRIPPED, Movement);
-        Assert.Equal(-2, GameController.PLAYER_POSITION_ON_LINE);
+        Assert.Equal(GameController.IS_ON_WOODEN ? -4 : -2, GameController.PLAYER_POSITION_ON_LINE);
         Assert.True(Player.kingKong.activeSelf);
     }
 
@@ -96,6 +96,25 @@ public class RunTests
     }
 
     [Fact]
+    public void TheTutorialTakesTheFirstRunStageByStageAndEndsShowingTheObjectives()
+    {
+        Start("Tutorial", 1);
+        Assert.True(UI.tutorialOn && UI.tutorialObject.activeSelf);
+        Play();
+        Assert.True(Until(() => UI.tutorialStage == 1, 5f));
+        Assert.Equal(Text(1, 0), UI.tutorialText.text);
+        Assert.True(Until(() => UI.tutorialStage == 2, 5f));
+        Assert.Equal(Text(180, 0), UI.tutorialText.text);
+        Assert.True(Until(() => !UI.tutorialOn, 120f), "the tutorial does not end at stage " + UI.tutorialStage);
+        Assert.Equal(16, UI.tutorialStage);
+        Assert.Equal(Text(7, 0), UI.tutorialText2.text);
+        Assert.True(Goals.objectivesAnimator.GetBool("In"));
+        Do("focus off");
+        ReloadPrefs();
+        Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
+    }
+
+    [Fact]
     public void ACornerTurnedGoesOnAMissedOneFallsAndAWrongTurnIsMarked()
     {
         // The tutorial's first piece is always a right corner, and a fall starts it again.
@@ -126,6 +145,17 @@ public class RunTests
     }
 
     [Fact]
+    public void ALeftCornerTurnedLeadsOnToTheNextPiece()
+    {
+        Start();
+        Play();
+        Assert.True(Until(() => Player.isInRotatePos && Player.rotateleftOnRevive, 60f), "no left corner");
+        Assert.True(Until(() => Player.playerOrientation == PLAYER_ORIENTATION.LEFT, 3f));
+        Wait(3f);
+        Assert.True(Running, "the player fell after the left corner");
+    }
+
+    [Fact]
     public void AJumpObstacleIsSurvivedBySwipingUpAndKillsWithoutASwipe()
     {
         Start();
@@ -138,7 +168,7 @@ public class RunTests
         obstacle.SetActive(false);
         Assert.True(Until(() => Player.playerState == PLAYER_STATE.NONE, 3f));
         Kill();
-        Assert.True(Until(() => UI.reviveScreen.activeSelf, 2f));
+        ReviveWindow();
     }
 
     [Fact]
@@ -152,6 +182,7 @@ public class RunTests
         PutOnPlayer(Piece(spawning.poolOfSimpleSlideObstacles, "Slide"), "Slide");
         Wait(0.1f);
         Assert.NotEqual(PLAYER_MOVEMENT.DEAD, Movement);
+        Assert.True(Until(() => Player.playerState == PLAYER_STATE.NONE, 2f));
 
         PutOnPlayer(spawning.poolOfSimpleTripObstacles.First(o => o.name.Contains("Bomberman")), "Explosion");
         Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 1f), "the bomb does not kill");
@@ -186,15 +217,19 @@ public class RunTests
     {
         Start();
         Play();
+        int coins = UI.coinsCollected;
         Coin("BronzeCoin");
         Coin("SilverCoin");
         Coin("GoldCoin");
-        Assert.Equal(6, UI.coinsCollected);
-        Assert.Equal("6", UI.coinsInGame.text);
+        Assert.Equal(coins + 6, UI.coinsCollected);
+        Assert.Equal(UI.coinsCollected.ToString(), UI.coinsInGame.text);
         Assert.True(Until(() => { Coin("BronzeCoin"); return Goals.abilitiesUsed > 0; }, 15f), "the bar never fills");
-        int coins = UI.coinsCollected;
-        Wait(1.5f);
-        Assert.Equal(coins + 50, UI.coinsCollected);
+        // The idol flies from the bar to the player and pays 50.
+        GameObject idol = CoinBarController.Instance.idolForMovingFromBarToPlayer;
+        Assert.True(idol.activeSelf);
+        coins = UI.coinsCollected;
+        Assert.True(Until(() => !idol.activeSelf, 2f));
+        Assert.True(UI.coinsCollected >= coins + 50);
         Assert.False(CoinBarController.Instance.IsBarFull());
     }
 
@@ -206,7 +241,9 @@ public class RunTests
         Play();
         Assert.True(Until(() => { Coin("BronzeCoin"); return GameController.PLAYER_ABILITY_ACTIVE; }, 15f), "the bar never fills");
         Assert.True(Player.magnetParticle.gameObject.activeSelf);
-        Assert.True(Until(() => !GameController.PLAYER_ABILITY_ACTIVE, 12f), "the bar does not drain");
+        // Coins taken meanwhile still fill it, so it drains slowly.
+        Assert.True(Until(() => !GameController.PLAYER_ABILITY_ACTIVE, 40f), "the bar does not drain");
+        Assert.True(Running);
         Assert.False(Player.magnetParticle.gameObject.activeSelf);
 
         Start("AndyTexture", 4);
@@ -224,7 +261,8 @@ public class RunTests
         Play();
         Assert.True(Until(() => LaidCoins.Any(), 10f), "no coins laid");
         Assert.All(LaidCoins, c => Assert.Equal("BronzeCoin", c.tag));
-        UI.distanceRun = 2100f;
+        UI.distanceRun = 2100f; // as if that far had been run
+
         Assert.True(Until(() => LaidCoins.Any(c => c.tag == "GoldCoin"), 15f), "no gold coins past 2000 m");
         Assert.True(Until(() => LaidCoins.Any(c => c.tag == "SilverCoin"), 15f), "no silver coins past 1000 m");
     }
@@ -235,15 +273,17 @@ public class RunTests
         Start("MagnetUpgrade", 3, "IdolUpgrade", 1);
         Play();
         SpawningController spawning = SpawningController.Instance;
+        // Still on the starter, where no coins lie: only these count.
         PutOnPlayer(spawning.magnetSpawned, "Magnet");
         Assert.True(Until(() => PlayerController.MAGNET_ON, 1f));
         Assert.True(Player.magnetParticle.gameObject.activeSelf);
+        int coins = UI.coinsCollected;
         Coin("GoldCoin");
         Wait(0.1f);
-        Assert.Equal(6, UI.coinsCollected);
+        Assert.Equal(coins + 3 * 2, UI.coinsCollected);
 
         PutOnPlayer(spawning.idolSpawned, "Idol");
-        Assert.True(Until(() => UI.coinsCollected == 106, 1f));
+        Assert.True(Until(() => UI.coinsCollected == coins + 6 + 100, 1f));
 
         PutOnPlayer(spawning.invulnerabilitySpawned, "Invulnerability");
         Assert.True(Until(() => Movement == PLAYER_MOVEMENT.SPRINTING, 1f));

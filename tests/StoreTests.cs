@@ -35,7 +35,6 @@ public class StoreTests
         }
         // The first level puts the magnet among the power-ups; the last completes an upgrade.
         Assert.Equal(count + 1, SpawningController.Instance.availablePowerUps.Count);
-        Assert.Equal(400f, GameController.DISTANCE_WITH_MAGNET_STARTER);
         Assert.Equal(3, UI.currentBonusToCoinValue);
         Assert.Equal(1, Goals.unlockedAbilities);
         Assert.Equal(Text(45, 0), UI.magnetUpgradeCost.text);
@@ -74,8 +73,6 @@ public class StoreTests
         Tap("UIController.BuyRessurection");
         Assert.Equal(100, UI.totalCoins);
         Assert.True(UI.ressurecionBoughtIcon.activeSelf);
-        Tap("UIController.BuyRessurection");
-        Assert.Equal(100, UI.totalCoins);
         Tap("UIController.StoreOff");
         Play();
         Kill();

@@ -37,6 +37,7 @@ namespace UnityEngine
             if (i >= 0 && enabled)
             {
                 _bools[name] = false;
+                StopClip();
                 _playing = _clips[i];
                 _clipTime = 0f;
                 _clipFresh = true;
@@ -73,7 +74,7 @@ namespace UnityEngine
             return _floats.TryGetValue(name, out v) ? v : 0f;
         }
 
-        // Disabled or deactivated, the animator goes back to its default state: the clip stops.
+        // Disabled, deactivated or replaced by another clip, the clip stops and its float goes back to 0.
         internal void StopClip()
         {
             if (_playing != null && _playing.curveParameter != null)
