@@ -43,6 +43,16 @@ public class RunTests
     }
 
     [Fact]
+    public void EnteringATunnelDarkensTheScenesMaterials()
+    {
+        Start();
+        PlayAndRecover();
+        Material material = SpawningController.Instance.materialsInScene[0];
+        PutOnPlayer(SpawningController.Instance.tunelStarterSpawned, "TunelIn");
+        Assert.True(Until(() => material.color.r < 0.3f, 2f), "the tunnel stays lit");
+    }
+
+    [Fact]
     public void SwipesJumpSlideAndStumbleToASideLaneAndTiltPicksTheLane()
     {
         Start();
