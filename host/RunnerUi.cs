@@ -616,9 +616,9 @@ public static class RunnerUi
         ui.rainParticles = Obj("Rain", ui.cameraMovementScript.transform);
         ui.rainParticles.AddComponent<ParticleSystem>();
         ui.rainParticles.SetActive(false);
-        ui.normalWeatherMaterial = NewMaterial("day sky");
-        ui.nightWeatherMaterial = NewMaterial("night sky");
-        ui.rainyWeatherMaterial = NewMaterial("rain sky");
+        ui.normalWeatherMaterial = RunnerWorld.NewMaterial("day sky");
+        ui.nightWeatherMaterial = RunnerWorld.NewMaterial("night sky");
+        ui.rainyWeatherMaterial = RunnerWorld.NewMaterial("rain sky");
     }
 
     /* THE STORE'S PREVIEW OF THE PLAYER */
@@ -670,11 +670,7 @@ public static class RunnerUi
     /* HELPERS */
     static GameObject Obj(string name, Transform parent, float x = 0f, float y = 0f)
     {
-        GameObject gameObject = new GameObject(name);
-        if (parent != null)
-            gameObject.transform.parent = parent;
-        gameObject.transform.localPosition = new Vector3(x, y, 0f);
-        return gameObject;
+        return RunnerWorld.Node(name, parent, new Vector3(x, y, 0f));
     }
 
     static TextMeshPro Label(string name, Transform parent, string text = "")
@@ -701,13 +697,6 @@ public static class RunnerUi
         Texture texture = new Texture();
         texture.name = name;
         return texture;
-    }
-
-    static Material NewMaterial(string name)
-    {
-        Material material = new Material();
-        material.name = name;
-        return material;
     }
 
     static AudioClip NewClip(string name)

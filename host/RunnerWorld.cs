@@ -249,7 +249,7 @@ public static partial class RunnerWorld
     }
 
     /* HELPERS */
-    static GameObject Node(string name, Transform parent, Vector3 localPosition, float yaw = 0f)
+    internal static GameObject Node(string name, Transform parent, Vector3 localPosition, float yaw = 0f)
     {
         GameObject go = new GameObject(name);
         if (parent != null)
@@ -259,7 +259,7 @@ public static partial class RunnerWorld
         return go;
     }
 
-    static Material NewMaterial(string name)
+    internal static Material NewMaterial(string name)
     {
         Material material = new Material();
         material.name = name;
