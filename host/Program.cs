@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -73,8 +74,12 @@ public static class Commands
             case "wait":
                 Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 return true;
+            case "drag":
+                return words.Length > 2 && Drag(words[1], float.Parse(words[2], CultureInfo.InvariantCulture));
             case "show":
                 Host.Screen();
+                if (UIController.Instance != null)
+                    Console.WriteLine(Track());
                 Console.WriteLine(State());
                 return true;
             case "quit":
@@ -127,6 +132,124 @@ public static class Commands
         Host.SetMouse(position + step * Screen.height * 2, false);
         Host.Frame();
         return true;
+    }
+
+    /// <summary>
+    /// A finger on a slider's knob (SliderDown) that moves it to a point of its track, from 0 (left
+    /// end) to 1 (right end), over frames, and lets go (SliderUp). SliderScript's track runs from
+    /// local x -1.5 to 1.5.
+    /// </summary>
+    static bool Drag(string name, float point)
+    {
+        SliderScript slider = Host.FindAll<SliderScript>().FirstOrDefault(s => s.name.StartsWith(name, StringComparison.OrdinalIgnoreCase));
+        if (slider == null)
+            return false;
+        Transform knob = slider.transform.GetChild(0);
+        Vector3 from = slider.uiCamera.WorldToScreenPoint(knob.position);
+        Vector3 to = slider.uiCamera.WorldToScreenPoint(slider.transform.TransformPoint(new Vector3(-1.5f + 3f * point, knob.localPosition.y, knob.localPosition.z)));
+        Host.SetMouse(from, true);
+        slider.SliderDown();
+        Host.Frame();
+        for (int i = 1; i <= 5; i++)
+        {
+            Host.SetMouse(Vector3.Lerp(from, to, i / 5f), true);
+            Host.Frame();
+        }
+        slider.SliderUp();
+        Host.SetMouse(to, false);
+        Host.Frame();
+        return true;
+    }
+
+    // What a player sees of each tagged trigger.
+    static readonly string[] Kinds = { "Jump", "jump", "Slide", "slide", "JumpOrSlide", "jump or slide", "Flames", "flames",
+        "Stumble", "stumbling block", "Explosion", "bomb", "Idol", "idol", "Magnet", "magnet", "Invulnerability", "invulnerability" };
+
+    /// <summary>
+    /// What the player sees ahead on the road he runs: the next corner (left, right or T) and the
+    /// nearest obstacles, holes and power-ups before it, each with its lane and distance.
+    /// </summary>
+    public static string Track()
+    {
+        Transform player = UIController.Instance.playerController.transform;
+        Vector3 at = player.position, forward = player.forward, right = player.right;
+        float reach = 40f;
+        string corner = "no corner in sight";
+        foreach (PlatformScript platform in Host.FindAll<PlatformScript>())
+        {
+            GameObject turn = platform.rotatePosCollider;
+            if (!platform.gameObject.activeInHierarchy || turn == null || !turn.activeInHierarchy)
+                continue;
+            // Its turn zone: a swipe inside it turns.
+            Vector3 d = turn.transform.position - at;
+            float ahead = Vector3.Dot(d, forward), half = turn.GetComponent<BoxCollider>().size.z / 2f;
+            if (ahead + half > 0f && ahead < reach && Mathf.Abs(Vector3.Dot(d, right)) < 3f)
+            {
+                reach = ahead;
+                corner = "corner " + (platform.platformType == PlatformState.TEMPLE_T ? "T" : platform.transform.localScale.x < 0f ? "left" : "right")
+                    + (ahead - half > 0f ? " in " + Metres(ahead - half) : ", turn now");
+            }
+        }
+
+        // Lanes across the middle line: left, middle, right.
+        float middle = Vector3.Dot(GameController.PLAYER_POSITION_OF_MIDDLE, right);
+        var seen = new List<(float ahead, string what)>();
+        foreach (BoxCollider box in Host.FindAll<BoxCollider>())
+        {
+            int kind = Array.IndexOf(Kinds, box.gameObject.tag);
+            if (kind < 0 || kind % 2 == 1 || !box.enabled || !box.gameObject.activeInHierarchy)
+                continue;
+            Vector3 center = box.transform.TransformPoint(box.center);
+            float ahead = Vector3.Dot(center - at, forward), side = Vector3.Dot(center, right) - middle;
+            if (ahead <= 0f || ahead > reach || Mathf.Abs(Vector3.Dot(center - at, right)) > 3f)
+                continue;
+            Transform t = box.transform;
+            float across = Mathf.Abs(Vector3.Dot(t.right, right)) * box.size.x + Mathf.Abs(Vector3.Dot(t.forward, right)) * box.size.z;
+            seen.Add((ahead, Kinds[kind + 1] + " (" + (across > 1.5f ? "all lanes" : Lane(side)) + ") " + Metres(ahead)));
+        }
+
+        // A hole: ground that ends (or drops more than 1) and comes back further on, in a lane.
+        var holes = new List<(float ahead, float side)>();
+        foreach (float side in new[] { -0.6f, 0f, 0.6f })
+        {
+            Vector3 lane = at + right * (side - (Vector3.Dot(at, right) - middle));
+            float ground = float.NaN, start = -1f;
+            for (float ahead = 0.5f; ahead < reach; ahead += 0.5f)
+            {
+                RaycastHit hit;
+                bool found = Physics.Raycast(lane + forward * ahead + Vector3.up * 3f, Vector3.down, out hit, 10f, 1 << LayerMask.NameToLayer("Walkable"));
+                if (start < 0f && (!found || hit.point.y < ground - 1f))
+                    start = ahead;
+                else if (start >= 0f && found)
+                {
+                    holes.Add((start, side));
+                    break;
+                }
+                if (found)
+                    ground = hit.point.y;
+            }
+        }
+        foreach (var hole in holes)
+        {
+            if (holes.Count(h => h.ahead == hole.ahead) == 3)
+            {
+                if (hole.side == 0f)
+                    seen.Add((hole.ahead, "hole (all lanes) " + Metres(hole.ahead)));
+            }
+            else
+                seen.Add((hole.ahead, "hole (" + Lane(hole.side) + ") " + Metres(hole.ahead)));
+        }
+        return "track: " + corner + (seen.Count == 0 ? "" : "; " + string.Join(", ", seen.OrderBy(s => s.ahead).Take(5).Select(s => s.what)));
+    }
+
+    static string Lane(float side)
+    {
+        return side < -0.3f ? "left" : side > 0.3f ? "right" : "middle";
+    }
+
+    static string Metres(float distance)
+    {
+        return distance.ToString("0.0", CultureInfo.InvariantCulture) + " m";
     }
 
     /// <summary>Distance, score, coins, total coins, multiplier and the player's movement.</summary>

@@ -45,15 +45,10 @@ public static class RunnerUi
         root.transform.position = new Vector3(5000f, 5000f, 0f);
 
         // The controllers first: their Awake sets the singletons the others' OnEnable and Start read.
-        GameObject uiObject = Obj("UIController", root.transform);
-        ui = uiObject.AddComponent<UIController>();
-        ui._uiAnimator = uiObject.AddComponent<Animator>();
-        // Play's menu animation hands over to the run at its end (the other UI clips are art).
-        AnimationClip toGame = new AnimationClip();
-        toGame.name = "MainMenuOutToGame";
-        toGame.length = 1f;
-        toGame.events.Add(new AnimationEvent { time = 1f, functionName = "TriggerPlayerRunning" });
-        ui._uiAnimator.AddClip("MainMenuOutToGame", toGame);
+        // UIController and its animator are on the root, whose windows the animator's clips show.
+        ui = root.AddComponent<UIController>();
+        ui._uiAnimator = root.AddComponent<Animator>();
+        BuildUiClips(ui._uiAnimator);
 
         language = Obj("LanguageController", root.transform).AddComponent<LanguageControllerScript>();
         objectives = Obj("ObjectivesController", root.transform).AddComponent<ObjectivesController>();
@@ -94,6 +89,65 @@ public static class RunnerUi
         language.retryResult = _retry.ToArray();
         language.skipButtonTexts = _skip.ToArray();
         language.Tutorial = ui.tutorialText;
+
+        // Every window but the main menu is closed (scale 0) until a clip shows it. Set last: a
+        // child made under a closed window would keep the scale 0.
+        foreach (Component window in new Component[] { ui.coinsInGameBar.transform.parent, groupOfAll, ui.storeInside.transform,
+            ui.txtAreYouShure.transform.parent, language.quit.transform.parent, ui.dailyRewardText.transform.parent,
+            ui.achievementName.transform.parent, objectives.objectivesAnimator, ui.tutorialText, ui.tutorialText2, ui.tutorialSwipeDirection })
+            window.transform.localScale = Vector3.zero;
+    }
+
+    /* THE UI'S CLIPS. The game's are art; here each trigger shows (scale 1) or hides (scale 0) the
+       windows that its handlers imply, by their paths under the UI root. Windows stay active, as
+       their scripts keep running off screen. Layers: 0 main menu and HUD, 1 menus and store, 2 are
+       you sure, 3 quit, 4 daily bonus, 5 and 6 the banners. */
+    static void BuildUiClips(Animator animator)
+    {
+        // Play's clip hands over to the run at its end.
+        AnimationClip toGame = Window(0, "HUD", "-Main menu");
+        toGame.length = 1f;
+        toGame.events.Add(new AnimationEvent { time = 1f, functionName = "TriggerPlayerRunning" });
+        animator.AddClip("MainMenuOutToGame", toGame);
+        animator.AddClip("MainMenuIn", Window(0, "Main menu", "-HUD"));
+        animator.AddClip("MainMenuOutForMenuItems", Window(0, "Menus", "-Main menu"));
+        animator.AddClip("MainMenuOutForStore", Window(0, "Store", "-Main menu"));
+        // The pause menu and the results cover the HUD.
+        animator.AddClip("MenuIn", Window(1, "Menus", "-HUD"));
+        // Out of a menu, back to the main menu, or to the run while one is on (PlayGame clears the bool).
+        animator.SetBool("MenuOutInMainMenu", true);
+        animator.AddClip("MenuOut", Window(1, "-Menus", "-Store", "-Are you sure window", "-HUD", "Main menu"), "MenuOutInMainMenu");
+        animator.AddClip("MenuOut", Window(1, "-Menus", "-Store", "-Are you sure window", "HUD"));
+        animator.AddClip("ScoreToStore", Window(1, "Store", "-Menus"));
+        animator.AddClip("StoreToScore", Window(1, "Menus", "-Store"));
+        animator.AddClip("AreYouSureIn", Window(2, "Are you sure window"));
+        animator.AddClip("AreYouSureOut", Window(2, "-Are you sure window"));
+        animator.AddClip("QuitIn", Window(3, "Quit window"));
+        animator.AddClip("QuitOut", Window(3, "-Quit window"));
+        animator.AddClip("DailyIn", Window(4, "Daily window"));
+        animator.AddClip("DailyOut", Window(4, "-Daily window"));
+        // The record check waits while the distance banner's label is active.
+        animator.AddClip("DistanceIn", Banner(5, 2f, "HUD/Distance banner/Distance banner", true));
+        animator.AddClip("AchievementIn", Banner(6, 3f, "HUD/Achievement banner", false));
+    }
+
+    /// <summary>A clip that shows the windows at these paths and hides those written "-path".</summary>
+    static AnimationClip Window(int layer, params string[] paths)
+    {
+        AnimationClip clip = RunnerWorld.Clip("window", 0f, null);
+        clip.layer = layer;
+        foreach (string path in paths)
+            clip.SetObjectCurve(path.TrimStart('-'), false, new Keyframe(0f, path.StartsWith("-") ? 0f : 1f));
+        return clip;
+    }
+
+    /// <summary>A banner at the path: it comes in and goes at the clip's end (by its scale, or its active state).</summary>
+    static AnimationClip Banner(int layer, float length, string path, bool active)
+    {
+        AnimationClip clip = RunnerWorld.Clip("banner", length, null);
+        clip.layer = layer;
+        clip.SetObjectCurve(path, active, new Keyframe(0f, 1f), new Keyframe(length, 0f));
+        return clip;
     }
 
     /* MAIN MENU */
@@ -560,8 +614,10 @@ public static class RunnerUi
     /* THE OBJECTIVES WINDOW SHOWN DURING A RUN */
     static void BuildObjectivesWindow(Transform root)
     {
+        // It comes in for a while at a run's start, a goal done and a death.
         GameObject window = Obj("Objectives window", root);
         objectives.objectivesAnimator = window.AddComponent<Animator>();
+        objectives.objectivesAnimator.AddClip("In", Banner(0, 3f, "", false));
         _objective.Add(Label("Objectives window title", window.transform));
         objectives.objectivesInObjectivesInGameWindow = new ObjectiveData[3];
         for (int i = 0; i < 3; i++)
@@ -578,6 +634,11 @@ public static class RunnerUi
         ui.tutorialText2 = Label("Tutorial last", tutorial.transform);
         ui.tutorialSwipeDirection = Sliced("Tutorial swipe arrow", tutorial.transform, 100f, 300f);
         ui.tutorialSwipeDirection.gameObject.AddComponent<AlphaSlicedSpriteController>().alpha = 1f;
+        // Each prompt comes in for a while: the texts, and the swipe arrow on a layer of its own.
+        ui.tutorialAnimator.AddClip("AnimIn", Banner(0, 3f, "Tutorial", false));
+        ui.tutorialAnimator.AddClip("LastIn", Banner(0, 5f, "Tutorial last", false));
+        foreach (string swipe in new[] { "SwipeIn", "SwipeUp", "SwipeDown", "TiltIn" })
+            ui.tutorialAnimator.AddClip(swipe, Banner(1, 2f, "Tutorial swipe arrow", false));
     }
 
     /* THE TWO CHARACTERS: five skin textures and six assets each */

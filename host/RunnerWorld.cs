@@ -213,7 +213,7 @@ public static partial class RunnerWorld
         animator.AddClip("Burn", burn);
     }
 
-    static AnimationClip Clip(string name, float length, string parameter, params Keyframe[] keys)
+    internal static AnimationClip Clip(string name, float length, string parameter, params Keyframe[] keys)
     {
         AnimationClip clip = new AnimationClip();
         clip.name = name;

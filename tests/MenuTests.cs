@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -154,6 +155,41 @@ public class MenuTests
     }
 
     [Fact]
+    public void EachWindowLeavesTheScreenWhenItCloses()
+    {
+        Start();
+        Assert.DoesNotContain(Host.Screen(), line => line.StartsWith("Score:"));
+        Tap("UIController.StoreOn");
+        Assert.Contains(Host.Screen(), line => line.StartsWith("Store title:"));
+        Tap("UIController.StoreOff");
+        Assert.DoesNotContain(Host.Screen(), line => line.StartsWith("Store title:"));
+        PlayAndRecover();
+        Assert.Equal(new[] { "Coins: " + UI.coinsCollected, "Score: " + UI.score }, Host.Screen().Take(2));
+        Assert.DoesNotContain(Host.Screen(), line => line.StartsWith("Store button:"));
+        Do("key escape");
+        Assert.Contains("Pause title: " + Text(156, 0), Host.Screen());
+        Tap("UIController.PauseMenuOut");
+        Assert.DoesNotContain("Pause title: " + Text(156, 0), Host.Screen());
+        Do("key escape");
+        Tap("UIController.AreYouSureInMenu");
+        Assert.Contains(Host.Screen(), line => line.StartsWith("Quit to menu:"));
+        Tap("UIController.YesIAmSure");
+        Assert.Equal(new[] { "Store button: " + Text(161, 0) }, Host.Screen());
+    }
+
+    [Fact]
+    public void TheSoundSliderDraggedHalfwaySetsTheEffectsVolumeOnly()
+    {
+        Start();
+        Tap("UIController.OptionsOn");
+        Do("drag sound 0.5");
+        AudioControllerScript audio = AudioControllerScript.Instance;
+        Assert.InRange(audio.soundSlider.range, 0.49f, 0.51f);
+        Assert.Equal(audio.soundSlider.range, audio.effectsSource.volume);
+        Assert.Equal(1f, audio.musicSource.volume);
+    }
+
+    [Fact]
     public void TheLanguageWrapsBothWaysAndIsSavedOnQuit()
     {
         Start();
@@ -171,11 +207,11 @@ public class MenuTests
     public void ADueDailyBonusOpensAndItsClaimAddsAThousandCoinsOnceAndSchedulesTheNext()
     {
         Start("FirstPlay", 1, "DailyTimer", Now - 60, "TotalCoins", 5);
-        Assert.True(UI._uiAnimator.GetBool("DailyIn"));
-        Assert.Equal(Text(163, 0), UI.dailyRewardText.text);
+        Assert.Contains("Daily bonus: " + Text(163, 0), Host.Screen());
         Assert.Equal(Text(166, 0), UI.claimText.text);
         Tap("UIController.DailyOut");
         Tap("UIController.DailyOut");
+        Assert.DoesNotContain("Daily bonus: " + Text(163, 0), Host.Screen());
         Assert.Equal(1005, UI.totalCoins);
         Assert.Contains("notification in", Output.ToString());
         ReloadPrefs();
@@ -189,11 +225,11 @@ public class MenuTests
         Start();
         Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
         Assert.InRange(PlayerPrefs.GetInt("DailyTimer"), Now + 1700, Now + 1800);
-        Assert.False(UI._uiAnimator.GetBool("DailyIn"));
+        Assert.DoesNotContain(Host.Screen(), line => line.StartsWith("Daily bonus:"));
 
         Start("FirstPlay", 1, "DailyTimer", Now + 1000);
         Wait(3f);
-        Assert.False(UI._uiAnimator.GetBool("DailyIn"));
+        Assert.DoesNotContain(Host.Screen(), line => line.StartsWith("Daily bonus:"));
 
         Start("FirstPlay", 1, "DailyTimer", Now - 1);
         Assert.Equal(Text(163, 0), UI.dailyRewardText.text);

@@ -27,6 +27,27 @@ public class RunTests
     }
 
     [Fact]
+    public void TheScreenNamesTheObstacleAndTheCornerAheadAndASwipeThereTurns()
+    {
+        Start();
+        PlayAndRecover();
+        AutoTurn = false;
+        Transform player = Player.transform;
+        GameObject obstacle = Piece(SpawningController.Instance.poolOfSimpleJumpObstacles, "Jump");
+        obstacle.SetActive(true);
+        obstacle.transform.position = player.position + player.forward * 5f;
+        obstacle.transform.rotation = player.rotation;
+        Assert.Contains("jump (all lanes) 5.0 m", Commands.Track());
+        obstacle.SetActive(false);
+        Assert.True(Until(() => Commands.Track().Contains(", turn now"), 30f), "no corner ahead");
+        Vector3 forward = player.forward;
+        Do(Commands.Track().StartsWith("track: corner left") ? "swipe left" : "swipe right");
+        Wait(1f);
+        Assert.True(Running);
+        Assert.InRange(Vector3.Dot(player.forward, forward), -0.1f, 0.1f);
+    }
+
+    [Fact]
     public void ALongRunRisesInSpeedAndDifficultyChangesThemeAndShowsRecordAndMilestoneBanners()
     {
         // A head start keeps the player safe (invulnerable, turning by himself) for the whole run.
@@ -118,7 +139,7 @@ public class RunTests
         Assert.True(Until(() => !UI.tutorialOn, 120f), "the tutorial does not end at stage " + UI.tutorialStage);
         Assert.Equal(16, UI.tutorialStage);
         Assert.Equal(Text(7, 0), UI.tutorialText2.text);
-        Assert.True(Goals.objectivesAnimator.GetBool("In"));
+        Assert.Contains(Host.Screen(), line => line.StartsWith("Objectives window title"));
         Do("focus off");
         ReloadPrefs();
         Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));

@@ -1,4 +1,5 @@
-// Stands in for UnityEngine.AudioSource: the sound device. Playing prints the clip's name.
+// Stands in for UnityEngine.AudioSource: the sound device. Playing prints the clip's name, with the
+// source's volume when it is below full; a muted source (volume 0) prints nothing.
 using System;
 
 namespace UnityEngine
@@ -17,7 +18,7 @@ namespace UnityEngine
         public void Play()
         {
             _bPlaying = true;
-            Print(clip);
+            Print(clip, volume);
         }
 
         public void Stop()
@@ -27,17 +28,18 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            Print(oneShot);
+            Print(oneShot, volume);
         }
 
         public void PlayOneShot(AudioClip oneShot, float volumeScale)
         {
-            Print(oneShot);
+            Print(oneShot, volume * volumeScale);
         }
 
-        static void Print(AudioClip c)
+        static void Print(AudioClip c, float v)
         {
-            Console.WriteLine("sound: " + (c ? c.name : "(none)"));
+            if (v > 0f)
+                Console.WriteLine("sound: " + (c ? c.name : "(none)") + (v < 1f ? " (volume " + v.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + ")" : ""));
         }
     }
 }

@@ -240,7 +240,8 @@ namespace UnityEngine
             QuitRequested = true;
         }
 
-        // "name: text" of each active TextMeshPro label, in creation order; also printed.
+        // "name: text" of each active TextMeshPro label on screen (not scaled to nothing, as a closed
+        // window is), in creation order; also printed.
         public static List<string> Screen()
         {
             var lines = new List<string>();
@@ -248,7 +249,7 @@ namespace UnityEngine
             {
                 Component c = label;
                 Behaviour b = c as Behaviour;
-                if (!label.gameObject.activeInHierarchy || (b != null && !b.enabled))
+                if (!label.gameObject.activeInHierarchy || (b != null && !b.enabled) || label.transform.LossyScale().x == 0f)
                     continue;
                 lines.Add(label.name + ": " + label.text);
             }

@@ -3,7 +3,8 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random _rng = new System.Random();
+        // The same seed at each start, so that runs repeat, as the host's clock does.
+        static System.Random _rng = new System.Random(1);
 
         public static void InitState(int seed)
         {

@@ -113,7 +113,7 @@ namespace UnityEngine
             return _children[index];
         }
 
-        internal Vector3 TransformPoint(Vector3 p)
+        public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 q = _localPosition + _localRotation * Vector3.Scale(_localScale, p);
             return ReferenceEquals(_parent, null) ? q : _parent.TransformPoint(q);
