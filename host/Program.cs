@@ -162,8 +162,9 @@ public static class Commands
     }
 
     // What a player sees of each tagged trigger.
-    static readonly string[] Kinds = { "Jump", "jump", "Slide", "slide", "JumpOrSlide", "jump or slide", "Flames", "flames",
-        "Stumble", "stumbling block", "Explosion", "bomb", "Idol", "idol", "Magnet", "magnet", "Invulnerability", "invulnerability" };
+    static readonly Dictionary<string, string> Kinds = new Dictionary<string, string> {
+        { "Jump", "jump" }, { "Slide", "slide" }, { "JumpOrSlide", "jump or slide" }, { "Flames", "flames" },
+        { "Stumble", "stumbling block" }, { "Explosion", "bomb" }, { "Idol", "idol" }, { "Magnet", "magnet" }, { "Invulnerability", "invulnerability" } };
 
     /// <summary>
     /// What the player sees ahead on the road he runs: the next corner (left, right or T) and the
@@ -196,8 +197,8 @@ public static class Commands
         var seen = new List<(float ahead, string what)>();
         foreach (BoxCollider box in Host.FindAll<BoxCollider>())
         {
-            int kind = Array.IndexOf(Kinds, box.gameObject.tag);
-            if (kind < 0 || kind % 2 == 1 || !box.enabled || !box.gameObject.activeInHierarchy)
+            string kind;
+            if (!Kinds.TryGetValue(box.gameObject.tag, out kind) || !box.enabled || !box.gameObject.activeInHierarchy)
                 continue;
             Vector3 center = box.transform.TransformPoint(box.center);
             float ahead = Vector3.Dot(center - at, forward), side = Vector3.Dot(center, right) - middle;
@@ -205,7 +206,7 @@ public static class Commands
                 continue;
             Transform t = box.transform;
             float across = Mathf.Abs(Vector3.Dot(t.right, right)) * box.size.x + Mathf.Abs(Vector3.Dot(t.forward, right)) * box.size.z;
-            seen.Add((ahead, Kinds[kind + 1] + " (" + (across > 1.5f ? "all lanes" : Lane(side)) + ") " + Metres(ahead)));
+            seen.Add((ahead, kind + " (" + (across > 1.5f ? "all lanes" : Lane(side)) + ") " + Metres(ahead)));
         }
 
         // A hole: ground that ends (or drops more than 1) and comes back further on, in a lane.
