@@ -191,8 +191,8 @@ public static class RunnerUi
         coinBar.uiMask = Sliced("Ability bar mask", bar.transform, 60f, 400f).transform;
         coinBar.positionForCoinsToMove = Obj("Ability bar coin target", bar.transform, 0f, 2f).transform;
         coinBar.semenoVrch = Obj("Ability bar top", bar.transform, 0f, 0.5f).transform;
-        // About fifty coins fill it.
-        coinBar.increaseValue = 0.1f;
+        // About fifty bronze coins fill it: a coin adds this times its value, halved.
+        coinBar.increaseValue = 0.2f;
         coinBar.mainCamera = RunnerWorld.gameCamera;
         coinBar.uiCamera = uiCamera;
         coinBar.bronzeColor = new Color32(205, 127, 50, 255);

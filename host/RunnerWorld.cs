@@ -65,8 +65,6 @@ public static partial class RunnerWorld
         BuildGameCamera();
         swipeController = new GameObject("Swipe input").AddComponent<SwipeController>();
         swipeController.lengthOfSwipe = 0.1f;
-        // Longer than a frame, so a drag is read by its length, not at its first frame.
-        swipeController.durationOfSwipe = 0.2f;
     }
 
     static void BuildMaterials()

@@ -239,8 +239,8 @@ public class CoinBarController : MonoBehaviour
             value *= 0.5f;
         }
 
-        //edit canvas and increase scroll
-        uiMask.localPosition = new Vector3(uiMask.localPosition.x, uiMask.localPosition.y + increaseValue, uiMask.localPosition.z);
+        //edit canvas and increase scroll by the coin's value, no higher than full
+        uiMask.localPosition = new Vector3(uiMask.localPosition.x, Mathf.Min(uiMask.localPosition.y + increaseValue * value, _v3PositionOfFullCoinBar.y), uiMask.localPosition.z);
 
         if (uiMask.localPosition.y >= _v3PositionOfFullCoinBar.y)
         {

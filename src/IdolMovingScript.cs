@@ -11,13 +11,12 @@ public class IdolMovingScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // The step is based on the fixed timestep but applied once per Update, so speed varies
-        // with frame rate.
+        // The step is based on the fixed timestep and applied once per fixed step, so the flight
+        // takes the same time at any frame rate.
         step = speed * Time.fixedDeltaTime;
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	void FixedUpdate () {
 	
         if (_bMoving)
         {

@@ -41,7 +41,7 @@ public class ObjectiveData : MonoBehaviour
             // Half alpha dims the trophy until the goal is completed.
             trophy.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
             completedSprite.gameObject.SetActive(false);
-            notCompletedSprite.gameObject.SetActive(false);
+            notCompletedSprite.gameObject.SetActive(true);
             numberOfTryings = 0;
         }
 

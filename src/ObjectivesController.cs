@@ -344,7 +344,7 @@ public class ObjectivesController : MonoBehaviour
             InitObjectives();
             for (int i = 0; i < currentObjectives.Length; i++)
             {
-                if (currentObjectives[i].currentObjective == ObjectiveType.UNLOCK_TWO_OUTFITS)
+                if (currentObjectives[i].currentObjective == ObjectiveType.UNLOCK_TWO_OUTFITS || currentObjectives[i].currentObjective == ObjectiveType.UNLOCK_OUTFIT)
                 {
                     // Purchase goals start from the running totals, so purchases made before the
                     // goal appeared still count.
@@ -352,7 +352,7 @@ public class ObjectivesController : MonoBehaviour
                 }
                 else
                 {
-                    if (currentObjectives[i].currentObjective == ObjectiveType.FULLY_UPGRADED_ALL_POWERUPS)
+                    if (currentObjectives[i].currentObjective == ObjectiveType.FULLY_UPGRADED_ALL_POWERUPS || currentObjectives[i].currentObjective == ObjectiveType.FULLY_UPGRADED_POWERUP)
                     {
                         currentObjectives[i].current = unlockedAbilities;
                     }
@@ -743,7 +743,7 @@ public class ObjectivesController : MonoBehaviour
             currentObjectives[0].current = unlockedAbilities;
             if (currentObjectives[0].current >= currentObjectives[0].requested)
             {
-                UpdateProgressValues(0, (currentObjectives[0].requested / currentObjectives[0].current));
+                UpdateProgressValues(0, (currentObjectives[0].current / currentObjectives[0].requested));
                 currentObjectives[0].isCompleted = true;
                 ObjectiveCompleted(objectivesInPause[0]);
                 objectivesInObjectivesInGameWindow[0].SetActive();
@@ -755,7 +755,7 @@ public class ObjectivesController : MonoBehaviour
             currentObjectives[1].current = unlockedAbilities;
             if (currentObjectives[1].current >= currentObjectives[1].requested)
             {
-                UpdateProgressValues(1, (currentObjectives[1].requested / currentObjectives[1].current));
+                UpdateProgressValues(1, (currentObjectives[1].current / currentObjectives[1].requested));
                 currentObjectives[1].isCompleted = true;
                 ObjectiveCompleted(objectivesInPause[1]);
                 objectivesInObjectivesInGameWindow[1].SetActive(); 
@@ -768,7 +768,7 @@ public class ObjectivesController : MonoBehaviour
             if (currentObjectives[2].current >= currentObjectives[2].requested)
             {
                 currentObjectives[2].isCompleted = true;
-                UpdateProgressValues(2, (currentObjectives[2].requested / currentObjectives[2].current));
+                UpdateProgressValues(2, (currentObjectives[2].current / currentObjectives[2].requested));
                 objectivesInObjectivesInGameWindow[2].SetActive();
                 ObjectiveCompleted(objectivesInPause[2]);
                 isObjectiveCompleted = true;

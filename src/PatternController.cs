@@ -33,6 +33,8 @@ public class PatternController : MonoBehaviour {
 	/// </summary>
 	void OnDisable()
 	{
+		// Deactivating stops the spawning coroutine, so a reused pattern may spawn again.
+		spawningCoroutineVar = null;
 		for (int i = 0; i < attachedCoins.Count; i++)
 		{
 			if (attachedCoins[i] != null)

@@ -36,8 +36,8 @@ public class PlatformScript : MonoBehaviour {
 	        	print("spawnol som " + gameObject.name);
 				spawningObjectOnEnable = SpawningObjectsCoroutine();
 
-				// A starter platform builds the coroutine but never starts it, so
-				// spawningObjectOnEnable stays set and later enables do not spawn either.
+				// A starter platform builds the coroutine but never starts it, so it
+				// spawns no pattern.
 				if(!starter)
 					StartCoroutine(spawningObjectOnEnable);
 	        }
@@ -73,6 +73,8 @@ public class PlatformScript : MonoBehaviour {
 	void OnDisable ()
 	{
 		SpawningController.Instance.spawnedPlatformsOnScene -= DespawnPlatform;
+		// Deactivating stops the spawning coroutine, so the next enable may spawn again.
+		spawningObjectOnEnable = null;
 
 		if(patternAttached != null)
 		{

@@ -1151,7 +1151,8 @@ public class PlayerController : MonoBehaviour {
     IEnumerator RefreshAfterTrippingCoroutine() {
         yield return new WaitForSeconds(0.5f);
         if (PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.DEAD &&
-            PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.SPRINTING) {
+            PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.SPRINTING &&
+            PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.BURNED) {
             PLAYER_MOVEMENT_VAR = PLAYER_MOVEMENT.SLOW_RUN;
         }
         while (_fDivideMultiplierForSpeed > 1f) {
@@ -1168,9 +1169,10 @@ public class PlayerController : MonoBehaviour {
             kingKong.SetActive(false);
         }
         refreshAfterTripping = null;
-        // A death or a sprint started during recovery keeps its own state.
+        // A death, a burn or a sprint started during recovery keeps its own state.
         if (PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.DEAD &&
-            PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.SPRINTING) {
+            PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.SPRINTING &&
+            PLAYER_MOVEMENT_VAR != PLAYER_MOVEMENT.BURNED) {
             PLAYER_MOVEMENT_VAR = PLAYER_MOVEMENT.RUNNING;
         }
     }

@@ -1681,6 +1681,7 @@ public class SpawningController : MonoBehaviour
         {
             var obj = Instantiate(templeRightPatterns[0]);
             obj.SetActive(false);
+            obj.transform.localScale = new Vector3(scale, 1, 1);
 
             poolOfTempleRight.Add(obj);
             return obj.GetComponent<PatternController>();
@@ -1688,8 +1689,7 @@ public class SpawningController : MonoBehaviour
 
         //new random teraz je vybrany nahodny volny prefab
         int rnd = Random.Range(0, temp.Count);
-        // The x scale (for example -1) mirrors the pattern to match a mirrored left platform. It
-        // is applied only to a piece taken from the pool.
+        // The x scale (for example -1) mirrors the pattern to match a mirrored left platform.
         temp[rnd].transform.localScale = new Vector3(scale, 1, 1);
         return temp[rnd].GetComponent<PatternController>();
     }
@@ -1745,6 +1745,7 @@ public class SpawningController : MonoBehaviour
         {
             var obj = Instantiate(templeSideHolePatterns[0]);
             obj.SetActive(false);
+            obj.transform.localScale = new Vector3(scale, 1, 1);
 
             poolOfTempleSideHole.Add(obj);
             return obj.GetComponent<PatternController>();
@@ -1981,10 +1982,11 @@ public class SpawningController : MonoBehaviour
         int rnd = Random.Range(0, temp.Count);
         if (temp.Count == 0)
         {
-            var obj = Instantiate(simpleSlideObstacles[0]);
+            // As for jumps, the fallback is a tunnel slide obstacle, valid for every pattern type.
+            var obj = Instantiate(tunelSlideObstacles[0]);
             obj.SetActive(false);
 
-            poolOfSimpleSlideObstacles.Add(obj);
+            poolOfTunelSlideObstacles.Add(obj);
             return obj;
         }
         else

@@ -60,7 +60,8 @@ public class SwipeController : MonoBehaviour
             // Unscaled time, so swipes still time out while Time.timeScale is zero.
             _fTimer += Time.unscaledDeltaTime;
 
-            if (_fTimer > durationOfSwipe)
+            // Only without length recognition is a swipe read when the duration is over.
+            if (!recognizeOnMinimalLength && _fTimer > durationOfSwipe)
             {
                 SwipeAfterTime();   
             }

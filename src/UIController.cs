@@ -1855,15 +1855,15 @@ public class UIController : MonoBehaviour {
         if (_iLevelUpgradeOfMagnet < 5) {
             if (totalCoins >= upgradeCostMagnetValues[_iLevelUpgradeOfMagnet]) {
                 totalCoins -= upgradeCostMagnetValues[_iLevelUpgradeOfMagnet];
-                // The first magnet level adds the magnet to the spawn pool. Later levels alternate
-                // between extending the distance by 50 m and raising the coin multiplier.
+                // The first magnet level adds the magnet to the spawn pool. Each level extends the
+                // distance by 50 m, as LoadSavedProgress sets it, and the third and fifth raise
+                // the coin multiplier.
                 if (_iLevelUpgradeOfMagnet == 0) {
                     SpawningController.Instance.AddMagnetToSpawnPool();
-                    GameController.DISTANCE_WITH_MAGNET_STARTER = 150;
+                    GameController.DISTANCE_WITH_MAGNET_STARTER = 200;
                 } else {
-                    if (_iLevelUpgradeOfMagnet != 2 && _iLevelUpgradeOfMagnet != 4) {
-                        GameController.DISTANCE_WITH_MAGNET_STARTER += 50;
-                    } else {
+                    GameController.DISTANCE_WITH_MAGNET_STARTER += 50;
+                    if (_iLevelUpgradeOfMagnet == 2 || _iLevelUpgradeOfMagnet == 4) {
                         if (_iLevelUpgradeOfMagnet == 2) {
                             currentBonusToCoinValue = 2;
                         } else {
@@ -1890,9 +1890,10 @@ public class UIController : MonoBehaviour {
         if (_iLevelUpgradeOfInvulnerability < 5) {
             if (totalCoins >= upgradeCostInvulnerabilityValues[_iLevelUpgradeOfInvulnerability]) {
                 totalCoins -= upgradeCostInvulnerabilityValues[_iLevelUpgradeOfInvulnerability];
+                // 100 m plus 50 m a level, as LoadSavedProgress sets it.
                 if (_iLevelUpgradeOfInvulnerability == 0) {
                     SpawningController.Instance.AddInvulnerabilityToSpawnPool();
-                    GameController.DISTANCE_WITH_INVULNERABILITY_STARTER = 100;
+                    GameController.DISTANCE_WITH_INVULNERABILITY_STARTER = 150;
                 } else {
                     GameController.DISTANCE_WITH_INVULNERABILITY_STARTER += 50;
                 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -101,7 +102,8 @@ public class RunTests
         Start();
         var swipes = new List<SWIPE>();
         SwipeController.FINGER_SWIPE_DELEGATE += s => swipes.Add(s);
-        float duration = Host.FindAll<SwipeController>()[0].durationOfSwipe, height = Screen.height;
+        SwipeController recogniser = Host.FindAll<SwipeController>()[0];
+        float height = Screen.height;
         Vector3 middle = new Vector3(Screen.width / 2f, height / 2f);
 
         // Past the minimal length: at once.
@@ -111,18 +113,24 @@ public class RunTests
         Host.Frame();
         Assert.Equal(new[] { SWIPE.DOWN }, swipes);
 
-        // A short drag released before the timeout: none; held past it: by its longer axis.
+        // A tap or a short drag held past the duration: none.
         Host.SetMouse(middle, false);
         Host.Frame();
         Host.SetMouse(middle, true);
-        Host.Frame();
-        Host.SetMouse(middle + new Vector3(0.03f * height, 0.01f * height), false);
-        Host.Frame();
+        Host.Run(0.3f);
+        Host.SetMouse(middle + new Vector3(0.03f * height, 0.01f * height), true);
+        Host.Run(0.3f);
         Assert.Single(swipes);
+        Host.SetMouse(middle, false);
+        Host.Frame();
+
+        // Read on the duration instead of the length: when it is over, by the longer axis.
+        typeof(SwipeController).GetField("recognizeOnMinimalLength", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(recogniser, false);
+        recogniser.durationOfSwipe = 0.2f;
         Host.SetMouse(middle, true);
         Host.Frame();
         Host.SetMouse(middle + new Vector3(0.03f * height, 0.01f * height), true);
-        Host.Run(duration + 0.1f);
+        Host.Run(0.3f);
         Assert.Equal(new[] { SWIPE.DOWN, SWIPE.RIGHT }, swipes);
     }
 
@@ -228,7 +236,9 @@ public class RunTests
 
         PutOnPlayer(Piece(spawning.poolOfSimpleJumpObstacles, "Flames"), "Flames");
         Assert.True(Until(() => Movement == PLAYER_MOVEMENT.BURNED, 1f), "the flames do not burn");
-        Assert.True(Until(() => Movement == PLAYER_MOVEMENT.DEAD, 2f), "the burn does not kill");
+        // The stumble's recovery leaves him burned until the burn kills.
+        Assert.True(Until(() => Movement != PLAYER_MOVEMENT.BURNED, 2f));
+        Assert.Equal(PLAYER_MOVEMENT.DEAD, Movement);
     }
 
     [Fact]
@@ -249,9 +259,19 @@ public class RunTests
         Start();
         Play();
         int coins = UI.coinsCollected;
-        Coin("BronzeCoin");
-        Coin("SilverCoin");
-        Coin("GoldCoin");
+        // Each coin fills the bar by its value once it lands there: bronze 1, silver 2, gold 3.
+        Transform mask = CoinBarController.Instance.uiMask;
+        float Fill(string tag)
+        {
+            float y = mask.localPosition.y;
+            Coin(tag);
+            Assert.True(Until(() => CoinBarController.Instance.poolOfCoins.All(c => !c.activeSelf), 3f), "the coin does not land");
+            return mask.localPosition.y - y;
+        }
+        float bronze = Fill("BronzeCoin");
+        Assert.True(bronze > 0f);
+        Assert.Equal(2 * bronze, Fill("SilverCoin"), 4);
+        Assert.Equal(3 * bronze, Fill("GoldCoin"), 4);
         Assert.Equal(coins + 6, UI.coinsCollected);
         Assert.Equal(UI.coinsCollected.ToString(), UI.coinsInGame.text);
         Assert.True(Until(() => { Coin("BronzeCoin"); return Goals.abilitiesUsed > 0; }, 15f), "the bar never fills");
@@ -337,5 +357,20 @@ public class RunTests
         int trips = spawning.poolOfSimpleTripObstacles.Count;
         Assert.False(spawning.GetSimpleTripObstacle().activeSelf);
         Assert.Equal(trips + 1, spawning.poolOfSimpleTripObstacles.Count);
+
+        // A new pattern for a left corner is mirrored like the corner.
+        spawning.poolOfTempleRight.ForEach(o => o.SetActive(true));
+        Assert.Equal(-1f, spawning.GetPatternForTempleRight(-1f).transform.localScale.x);
+    }
+
+    [Fact]
+    public void APlatformRecycledBeforeItsPatternIsPlacedPlacesOneWhenReused()
+    {
+        Start();
+        GameObject road = SpawningController.Instance.poolOfSimpleRoads.First(o => !o.activeSelf);
+        road.SetActive(true);
+        road.SetActive(false);
+        road.SetActive(true);
+        Assert.True(Until(() => road.GetComponent<PlatformScript>().patternAttached != null, 1f), "no pattern on the reused platform");
     }
 }
