@@ -56,7 +56,7 @@ public class UIController : MonoBehaviour {
     bool _bMoveToUpgrades = false;
     bool _bMoveToWeather = false;
     float step;
-    float r;
+    float _fSlideProgress;
     float speed = 0.6f;
 
     /* SKINS AND ASSETS IN STORE */
@@ -366,7 +366,7 @@ public class UIController : MonoBehaviour {
     void Start() {
         reviveScreen.SetActive(false);
         // The step is computed once from the physics timestep. For example, with a fixedDeltaTime
-        // of 0.02 the step is 0.012, and r reaches 0.9 after 75 fixed steps.
+        // of 0.02 the step is 0.012, and _fSlideProgress reaches 0.9 after 75 fixed steps.
         step = speed * Time.fixedDeltaTime;
         optionsMenu.SetActive(false);
         scoreMenu.SetActive(false);
@@ -547,16 +547,16 @@ public class UIController : MonoBehaviour {
 
     void FixedUpdate() {
         if (_bMoveToSkins) {
-            r += step;
-            // The lerp starts from the current position with a growing r, which eases the motion
+            _fSlideProgress += step;
+            // The lerp starts from the current position with a growing _fSlideProgress, which eases the motion
             // in. The move counts as done at 0.9, and the other pages are hidden only then.
-            storeScroll.transform.localPosition = Vector3.Lerp(storeScroll.transform.localPosition, new Vector3(-13f, 0, -0.7f), r);
-            if (r >= 0.9) {
+            storeScroll.transform.localPosition = Vector3.Lerp(storeScroll.transform.localPosition, new Vector3(-13f, 0, -0.7f), _fSlideProgress);
+            if (_fSlideProgress >= 0.9) {
                 _bMoveToSkins = false;
-                r = 0;
+                _fSlideProgress = 0;
                 upgradesMenu.SetActive(false);
                 weatherMenu.SetActive(false);
-            } else if (r >= 0.4) {
+            } else if (_fSlideProgress >= 0.4) {
                 // The player preview camera switches on partway through the slide, so the model
                 // shows up before the skins page settles.
                 playerCamera.gameObject.SetActive(true);
@@ -564,22 +564,22 @@ public class UIController : MonoBehaviour {
         }
 
         if (_bMoveToUpgrades) {
-            r += step;
-            storeScroll.transform.localPosition = Vector3.Lerp(storeScroll.transform.localPosition, new Vector3(0, 0, -0.7f), r);
-            if (r >= 0.9) {
+            _fSlideProgress += step;
+            storeScroll.transform.localPosition = Vector3.Lerp(storeScroll.transform.localPosition, new Vector3(0, 0, -0.7f), _fSlideProgress);
+            if (_fSlideProgress >= 0.9) {
                 _bMoveToUpgrades = false;
-                r = 0;
+                _fSlideProgress = 0;
                 skinsMenu.SetActive(false);
                 weatherMenu.SetActive(false);
             }
         }
 
         if (_bMoveToWeather) {
-            r += step;
-            storeScroll.transform.localPosition = Vector3.Lerp(storeScroll.transform.localPosition, new Vector3(-26f, 0, -0.7f), r);
-            if (r >= 0.9) {
+            _fSlideProgress += step;
+            storeScroll.transform.localPosition = Vector3.Lerp(storeScroll.transform.localPosition, new Vector3(-26f, 0, -0.7f), _fSlideProgress);
+            if (_fSlideProgress >= 0.9) {
                 _bMoveToWeather = false;
-                r = 0;
+                _fSlideProgress = 0;
                 skinsMenu.SetActive(false);
                 upgradesMenu.SetActive(false);
             }
@@ -1182,8 +1182,8 @@ public class UIController : MonoBehaviour {
 
     /* UPGRADES MENU CHOSEN IN STORE */
     public void UpgradesMenu() {
-        // Restarting r at 0 lets a new tab slide start from wherever the last one stopped.
-        r = 0;
+        // Restarting _fSlideProgress at 0 lets a new tab slide start from wherever the last one stopped.
+        _fSlideProgress = 0;
         _bMoveToUpgrades = true;
         _bMoveToSkins = false;
         _bMoveToWeather = false;
@@ -1197,7 +1197,7 @@ public class UIController : MonoBehaviour {
 
     /* SKINS MENU IN STORE */
     public void SkinsMenu() {
-        r = 0;
+        _fSlideProgress = 0;
         _bMoveToUpgrades = false;
         _bMoveToSkins = true;
         _bMoveToWeather = false;
@@ -1210,7 +1210,7 @@ public class UIController : MonoBehaviour {
 
     /* WEATHER MENU IN STORE */
     public void WeatherMenu() {
-        r = 0;
+        _fSlideProgress = 0;
         _bMoveToUpgrades = false;
         _bMoveToSkins = false;
         _bMoveToWeather = true;
