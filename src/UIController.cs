@@ -304,7 +304,7 @@ public class UIController : MonoBehaviour {
 
     int _iActiveWeather = 0;
     int _iAndySkinInPreview = 0;
-    int _iAndyAssetInTexture = 0;
+    int _iAndyAssetInPreview = 0;
     bool[] weatherAvailability = { true, false, false };
 
     /* DAILY BONUS */
@@ -1119,7 +1119,7 @@ public class UIController : MonoBehaviour {
         }
         // Any skin or asset that was only previewed is dropped. The model reverts to what is
         // equipped.
-        _iAndyAssetInTexture = _iCurrentAndyAsset;
+        _iAndyAssetInPreview = _iCurrentAndyAsset;
         _iAndySkinInPreview = _iCurrentAndyTexture;
 
         ChangeAndyAsset(_iCurrentAndyAsset);
@@ -1580,7 +1580,7 @@ public class UIController : MonoBehaviour {
 
         Debug.Log("Skin loaded, setting");
         _iAndySkinInPreview = _iCurrentAndyTexture;
-        _iAndyAssetInTexture = _iCurrentAndyAsset;
+        _iAndyAssetInPreview = _iCurrentAndyAsset;
 
         string[] parts1 = data1.Split(' ');
         for (int i = 0; i < parts1.Length; i++) {
@@ -2341,10 +2341,10 @@ public class UIController : MonoBehaviour {
 
     public void BuyAsset() {
         // Asset index 0 always costs 0, so the no-asset choice never needs buying.
-        if (totalCoins >= assetsCostValues[_iAndyAssetInTexture]) {
-            totalCoins -= assetsCostValues[_iAndyAssetInTexture];
-            assetsCostValues[_iAndyAssetInTexture] = 0;
-            _iCurrentAndyAsset = _iAndyAssetInTexture;
+        if (totalCoins >= assetsCostValues[_iAndyAssetInPreview]) {
+            totalCoins -= assetsCostValues[_iAndyAssetInPreview];
+            assetsCostValues[_iAndyAssetInPreview] = 0;
+            _iCurrentAndyAsset = _iAndyAssetInPreview;
             assetsBar.SetActive(false);
             totalCoinsInStore.text = totalCoins + string.Empty;
             totalCoinsInRevive.text = totalCoins + string.Empty;
@@ -2394,21 +2394,21 @@ public class UIController : MonoBehaviour {
     /// andyAssets[n - 1].
     /// </summary>
     public void NextAsset() {
-        _iAndyAssetInTexture++;
-        if (_iAndyAssetInTexture > andyAssets.Length) {
-            _iAndyAssetInTexture = andyAssets.Length;
+        _iAndyAssetInPreview++;
+        if (_iAndyAssetInPreview > andyAssets.Length) {
+            _iAndyAssetInPreview = andyAssets.Length;
         }
         for (int i = 0; i < andyAssets.Length; i++) {
             andyAssets[i].SetActive(false);
             laraAssets[i].SetActive(false);
         }
-        andyAssets[_iAndyAssetInTexture - 1].SetActive(true);
-        laraAssets[_iAndyAssetInTexture - 1].SetActive(true);
+        andyAssets[_iAndyAssetInPreview - 1].SetActive(true);
+        laraAssets[_iAndyAssetInPreview - 1].SetActive(true);
 
         AudioControllerScript.Instance.PlayClickButton();
         for (int i = 0; i < _IconsInAssetsScrollBar.Length; i++) {
             // Scroll icon i matches asset index i, including index 0 for no asset.
-            if (i == (_iAndyAssetInTexture)) {
+            if (i == (_iAndyAssetInPreview)) {
                 _IconsInAssetsScrollBar[i].color = new Color(1f, 1f, 1f, 1f);
                 _IconsInAssetsScrollBar[i].transform.localScale = new Vector3(1.2f, 1.2f, 1);
             } else {
@@ -2417,35 +2417,35 @@ public class UIController : MonoBehaviour {
             }
         }
 
-        if (assetsCostValues[_iAndyAssetInTexture] == 0) {
-            _iCurrentAndyAsset = _iAndyAssetInTexture;
+        if (assetsCostValues[_iAndyAssetInPreview] == 0) {
+            _iCurrentAndyAsset = _iAndyAssetInPreview;
         }
-        if (assetsCostValues[_iAndyAssetInTexture] != 0) {
+        if (assetsCostValues[_iAndyAssetInPreview] != 0) {
             assetsBar.SetActive(true);
-            assetCost.text = assetsCostValues[_iAndyAssetInTexture] + string.Empty;
+            assetCost.text = assetsCostValues[_iAndyAssetInPreview] + string.Empty;
         } else {
             assetsBar.SetActive(false);
         }
-        assetBonus.text = LanguageControllerScript.Instance.GetCurrentAssetsUpgrade(_iAndyAssetInTexture);
-        assetsScroll.SetTargetPosition(_iAndyAssetInTexture);
+        assetBonus.text = LanguageControllerScript.Instance.GetCurrentAssetsUpgrade(_iAndyAssetInPreview);
+        assetsScroll.SetTargetPosition(_iAndyAssetInPreview);
     }
 
     public void PreviousAsset() {
-        _iAndyAssetInTexture--;
-        if (_iAndyAssetInTexture < 0) {
-            _iAndyAssetInTexture = 0;
+        _iAndyAssetInPreview--;
+        if (_iAndyAssetInPreview < 0) {
+            _iAndyAssetInPreview = 0;
         }
         for (int i = 0; i < andyAssets.Length; i++) {
             andyAssets[i].SetActive(false);
             laraAssets[i].SetActive(false);
         }
-        if (_iAndyAssetInTexture != 0) {
-            andyAssets[_iAndyAssetInTexture - 1].SetActive(true);
-            laraAssets[_iAndyAssetInTexture - 1].SetActive(true);
+        if (_iAndyAssetInPreview != 0) {
+            andyAssets[_iAndyAssetInPreview - 1].SetActive(true);
+            laraAssets[_iAndyAssetInPreview - 1].SetActive(true);
         }
 
         for (int i = 0; i < _IconsInAssetsScrollBar.Length; i++) {
-            if (i == (_iAndyAssetInTexture)) {
+            if (i == (_iAndyAssetInPreview)) {
                 _IconsInAssetsScrollBar[i].color = new Color(1f, 1f, 1f, 1f);
                 _IconsInAssetsScrollBar[i].transform.localScale = new Vector3(1.2f, 1.2f, 1);
             } else {
@@ -2454,17 +2454,17 @@ public class UIController : MonoBehaviour {
             }
         }
 
-        if (assetsCostValues[_iAndyAssetInTexture] == 0) {
-            _iCurrentAndyAsset = _iAndyAssetInTexture;
+        if (assetsCostValues[_iAndyAssetInPreview] == 0) {
+            _iCurrentAndyAsset = _iAndyAssetInPreview;
         }
-        if (assetsCostValues[_iAndyAssetInTexture] != 0) {
+        if (assetsCostValues[_iAndyAssetInPreview] != 0) {
             assetsBar.SetActive(true);
-            assetCost.text = assetsCostValues[_iAndyAssetInTexture] + string.Empty;
+            assetCost.text = assetsCostValues[_iAndyAssetInPreview] + string.Empty;
         } else {
             assetsBar.SetActive(false);
         }
-        assetBonus.text = LanguageControllerScript.Instance.GetCurrentAssetsUpgrade(_iAndyAssetInTexture);
-        assetsScroll.SetTargetPosition(_iAndyAssetInTexture);
+        assetBonus.text = LanguageControllerScript.Instance.GetCurrentAssetsUpgrade(_iAndyAssetInPreview);
+        assetsScroll.SetTargetPosition(_iAndyAssetInPreview);
         AudioControllerScript.Instance.PlayClickButton();
     }
 
