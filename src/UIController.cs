@@ -1575,21 +1575,21 @@ public class UIController : MonoBehaviour {
 
         // Costs are saved as space-separated numbers. A bought item is stored as 0, which is how
         // ownership survives restarts. The saved string must not hold more entries than the array.
-        string data1 = PlayerPrefs.GetString("SkinsCost", "0 7500 15000 25000 50000");
-        string data2 = PlayerPrefs.GetString("AssetsCost", "0 5000 10000 15000 20000 35000 50000");
+        string skinsCostData = PlayerPrefs.GetString("SkinsCost", "0 7500 15000 25000 50000");
+        string assetsCostData = PlayerPrefs.GetString("AssetsCost", "0 5000 10000 15000 20000 35000 50000");
 
         Debug.Log("Skin loaded, setting");
         _iAndySkinInPreview = _iCurrentAndyTexture;
         _iAndyAssetInPreview = _iCurrentAndyAsset;
 
-        string[] parts1 = data1.Split(' ');
-        for (int i = 0; i < parts1.Length; i++) {
-            skinsCostValues[i] = int.Parse(parts1[i]);
+        string[] skinsCostParts = skinsCostData.Split(' ');
+        for (int i = 0; i < skinsCostParts.Length; i++) {
+            skinsCostValues[i] = int.Parse(skinsCostParts[i]);
         }
 
-        string[] parts2 = data2.Split(' ');
-        for (int i = 0; i < parts2.Length; i++) {
-            assetsCostValues[i] = int.Parse(parts2[i]);
+        string[] assetsCostParts = assetsCostData.Split(' ');
+        for (int i = 0; i < assetsCostParts.Length; i++) {
+            assetsCostValues[i] = int.Parse(assetsCostParts[i]);
         }
 
         // The idol is always spawnable. Magnet and invulnerability pickups enter the pool only
@@ -2082,14 +2082,14 @@ public class UIController : MonoBehaviour {
         }
         PlayerPrefs.SetInt("RessurectionAvailable", ressurecionBoughtIcon.activeSelf ? 1 : 0);
 
-        string data1 = skinsCostValues[0] + string.Empty;
+        string skinsCostData = skinsCostValues[0] + string.Empty;
         for (int i = 1; i < skinsCostValues.Length; i++) {
-            data1 = data1 + " " + skinsCostValues[i];
+            skinsCostData = skinsCostData + " " + skinsCostValues[i];
         }
 
-        string data2 = assetsCostValues[0] + string.Empty;
+        string assetsCostData = assetsCostValues[0] + string.Empty;
         for (int i = 1; i < assetsCostValues.Length; i++) {
-            data2 = data2 + " " + assetsCostValues[i];
+            assetsCostData = assetsCostData + " " + assetsCostValues[i];
         }
 
         if (tutorialOn) {
@@ -2098,8 +2098,8 @@ public class UIController : MonoBehaviour {
             PlayerPrefs.SetInt("Tutorial", 0);
         }
 
-        PlayerPrefs.SetString("SkinsCost", data1);
-        PlayerPrefs.SetString("AssetsCost", data2);
+        PlayerPrefs.SetString("SkinsCost", skinsCostData);
+        PlayerPrefs.SetString("AssetsCost", assetsCostData);
 
         System.DateTime dt = System.DateTime.Now;
         PlayerPrefs.SetInt("LastRatedDay", dt.DayOfYear);
