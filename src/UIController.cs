@@ -1603,8 +1603,7 @@ public class UIController : MonoBehaviour {
         }
 
         // Tutorial defaults to on for a player with no saved flag.
-        int values2 = PlayerPrefs.GetInt("Tutorial", 1);
-        if (values2 == 1) {
+        if (PlayerPrefs.GetInt("Tutorial", 1) == 1) {
             tutorialObject.SetActive(true);
             tutorialOn = true;
             tutorialStage = 0;
@@ -2101,8 +2100,7 @@ public class UIController : MonoBehaviour {
         PlayerPrefs.SetString("SkinsCost", skinsCostData);
         PlayerPrefs.SetString("AssetsCost", assetsCostData);
 
-        System.DateTime dt = System.DateTime.Now;
-        PlayerPrefs.SetInt("LastRatedDay", dt.DayOfYear);
+        PlayerPrefs.SetInt("LastRatedDay", System.DateTime.Now.DayOfYear);
 
         PlayerPrefs.Save();
     }
