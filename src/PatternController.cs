@@ -170,7 +170,7 @@ public class PatternController : MonoBehaviour {
 				// A point is filled with chance about maxAllowed / (Length - maxAllowed); with 4
 				// points and maxAllowed 1 that is 1 in 3. At difficulty 0 or 1 every point is
 				// filled until the budget runs out, so the budget, not chance, decides.
-				if(((float) maxAllowed >= (obstacleScriptsPositions.Length - maxAllowed) * Random.value)
+				if((maxAllowed >= (obstacleScriptsPositions.Length - maxAllowed) * Random.value)
 					|| ((GameController.GAME_DIFFICULTY == 1 || GameController.GAME_DIFFICULTY == 0) && maxAllowed > 0) ){
 						
 					// In environment 4 a chosen point is skipped about 40% of the time without
