@@ -230,10 +230,10 @@ public class PlayerTriggerScript : MonoBehaviour {
             other.gameObject.SetActive(false);
 
 
-            bool rotated180 = false;
+            bool rotatedLeft = false;
             // A parent scale x of 1 gives false, any other value true, matching the side chosen on
             // enter.
-            bool rotate = playerController.RotatePlayer(new Vector3(0, 90, 0), other.transform.parent.transform.localScale.x == 1 ? false : true, out rotated180);
+            bool rotate = playerController.RotatePlayer(new Vector3(0, 90, 0), other.transform.parent.transform.localScale.x == 1 ? false : true, out rotatedLeft);
             playerController.isInRotatePos = false;
 
             // No turn was made: store the corner so revive can place and rotate the player there.
@@ -247,8 +247,8 @@ public class PlayerTriggerScript : MonoBehaviour {
             else if (rotate)
             {
                 // Maps both sides to 0 or 1; a mismatch means the player turned, but the wrong
-                // way, e.g. rotated180 true on a scale 1 corner.
-                if ((rotated180 ? 1 : 0) != (other.transform.parent.transform.localScale.x == 1 ? 0 : 1) )
+                // way, e.g. rotatedLeft true on a scale 1 corner.
+                if ((rotatedLeft ? 1 : 0) != (other.transform.parent.transform.localScale.x == 1 ? 0 : 1) )
                 {
                     print("otocil som sa do zlej strany");
                     playerController.transformToPlaceOnRevive = other.transform;
