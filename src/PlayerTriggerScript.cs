@@ -29,7 +29,7 @@ public class PlayerTriggerScript : MonoBehaviour {
             print ("--------------SPAWNUJEM z " + other.transform.parent.name);
             // Index 0 of endOfPlatformPosition is the straight-ahead exit; the false flag marks a
             // non-stairs spawn.
-            GameObject platf = SpawningController.Instance.SpawnNextPlatform( other.GetComponentInParent<PlatformScript>().endOfPlatformPosition[0],false);
+            SpawningController.Instance.SpawnNextPlatform( other.GetComponentInParent<PlatformScript>().endOfPlatformPosition[0],false);
             playerController.RefreshInvulnerabilityRoads();
             // Disabling the trigger stops a second spawn if the player re-enters it.
             other.gameObject.SetActive(false);
@@ -42,7 +42,7 @@ public class PlayerTriggerScript : MonoBehaviour {
             print("--------------SPAWNUJEM z " + other.transform.parent.name);
             // Same as SpawnForward but the true flag requests a stairs spawn; revive flags are
             // left untouched here.
-            GameObject platf = SpawningController.Instance.SpawnNextPlatform(other.GetComponentInParent<PlatformScript>().endOfPlatformPosition[0],true);
+            SpawningController.Instance.SpawnNextPlatform(other.GetComponentInParent<PlatformScript>().endOfPlatformPosition[0],true);
             playerController.RefreshInvulnerabilityRoads();
             other.gameObject.SetActive(false);
         }
@@ -51,7 +51,7 @@ public class PlayerTriggerScript : MonoBehaviour {
             print("--------------SPAWNUJEM z " + other.transform.parent.name);
             // Index 1 of endOfPlatformPosition is the left exit; invulnerability roads are not
             // refreshed on this branch.
-            GameObject platf = SpawningController.Instance.SpawnNextPlatform(other.GetComponentInParent<PlatformScript>().endOfPlatformPosition[1],false);
+            SpawningController.Instance.SpawnNextPlatform(other.GetComponentInParent<PlatformScript>().endOfPlatformPosition[1],false);
             other.gameObject.SetActive(false);
             playerController.diedAfterDidntRotate = false;
             playerController.rotate180degreesOnRevive = false;
