@@ -95,7 +95,7 @@ public class CoinBarController : MonoBehaviour
         poolOfCoins = new GameObject[100];
         for (int i = 0; i < 100; i++)
         {
-            poolOfCoins[i] = (GameObject)Instantiate(coinToMovePrefab);
+            poolOfCoins[i] = Instantiate(coinToMovePrefab);
         }
     }
 
