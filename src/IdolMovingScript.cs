@@ -6,7 +6,7 @@ public class IdolMovingScript : MonoBehaviour {
     private bool _bMoving;
     private float step;
     private float speed = 1.2f;
-    private float r;
+    private float _fSlerpFactor;
     private Vector3 starterPosition;
 
 	// Use this for initialization
@@ -20,12 +20,12 @@ public class IdolMovingScript : MonoBehaviour {
 	
         if (_bMoving)
         {
-            r += step;
+            _fSlerpFactor += step;
             // Slerp on a growing factor accelerates the idol toward the player each frame.
-            transform.position = Vector3.Slerp(transform.position, playerTransform.position, r);
+            transform.position = Vector3.Slerp(transform.position, playerTransform.position, _fSlerpFactor);
 
-            // Stops halfway on r, near the player, then returns to the start and awards the idol.
-            if (r >= 0.5f)
+            // Stops halfway on _fSlerpFactor, near the player, then returns to the start and awards the idol.
+            if (_fSlerpFactor >= 0.5f)
             {
                 transform.position = starterPosition;
                 _bMoving = false;
@@ -42,7 +42,7 @@ public class IdolMovingScript : MonoBehaviour {
         starterPosition = transform.position;
         transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
         transform.localRotation = playerTransform.localRotation;
-        r = 0f;
+        _fSlerpFactor = 0f;
         _bMoving = true;
         
     }
