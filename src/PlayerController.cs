@@ -725,10 +725,10 @@ public class PlayerController : MonoBehaviour {
         foreach (Collider colli in collidersInChildren) {
             colli.enabled = false;
         }
-        foreach (Rigidbody roota in bones) {
-            roota.isKinematic = true;
-            roota.constraints = RigidbodyConstraints.None;
-            roota.velocity = Vector3.zero;
+        foreach (Rigidbody bone in bones) {
+            bone.isKinematic = true;
+            bone.constraints = RigidbodyConstraints.None;
+            bone.velocity = Vector3.zero;
         }
         hipsTransform.localPosition = hipsStarterPos;
         transform.GetChild(0).localPosition = _v3StarterChildPosition;
@@ -979,10 +979,10 @@ public class PlayerController : MonoBehaviour {
         foreach (Collider colli in collidersInChildren) {
             colli.enabled = false;
         }
-        foreach (Rigidbody roota in bones) {
-            roota.isKinematic = true;
-            roota.constraints = RigidbodyConstraints.FreezePosition;
-            roota.velocity = Vector3.zero;
+        foreach (Rigidbody bone in bones) {
+            bone.isKinematic = true;
+            bone.constraints = RigidbodyConstraints.FreezePosition;
+            bone.velocity = Vector3.zero;
         }
         collidersInChildren[0].enabled = true;
         CameraMovementScript.RESET_ROTATION = true;
