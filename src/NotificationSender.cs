@@ -13,7 +13,7 @@ public class NotificationSender : MonoBehaviour {
 
     int _iTimer;
     bool _bStartCountDown = false;
-    int _bTimeForDailyReward;
+    int _iTimeForDailyReward;
     DateTime _tempTime;
     DateTime _epochStart;
     int cur_time;
@@ -40,7 +40,7 @@ public class NotificationSender : MonoBehaviour {
             // consistent on one device.
             int cur_time = (int)(System.DateTime.Now - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
             cur_time += time_till_push;
-            _bTimeForDailyReward = cur_time;
+            _iTimeForDailyReward = cur_time;
             _bStartCountDown = true;
             PlayerPrefs.SetInt("DailyTimer", cur_time);
 
@@ -88,7 +88,7 @@ public class NotificationSender : MonoBehaviour {
             if (cur_time < old_time)
             {
                 _iTimer = -cur_time + old_time;
-                _bTimeForDailyReward = old_time;
+                _iTimeForDailyReward = old_time;
                 _bStartCountDown = true;
             }
             else
@@ -114,7 +114,7 @@ public class NotificationSender : MonoBehaviour {
                     _epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
                     cur_time = (int)(_tempTime - _epochStart).TotalSeconds;
 
-                    if (cur_time >= _bTimeForDailyReward)
+                    if (cur_time >= _iTimeForDailyReward)
                     {
                         UIController.Instance.DailyIn();
                         _bStartCountDown = false;
