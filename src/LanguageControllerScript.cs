@@ -299,10 +299,10 @@ public class LanguageControllerScript : MonoBehaviour
 	
 	/// <summary>
 	/// Holds the language actually in use, whether detected from the device or picked by the
-	/// player, despite its name. It stays -1 until Awake runs, and any text lookup made before then
+	/// player. It stays -1 until Awake runs, and any text lookup made before then
 	/// would index out of range.
 	/// </summary>
-	private int _iDeviceLanguage = -1;
+	private int _iLanguageIndex = -1;
 
 	private TextConfigData _textData;
 
@@ -355,40 +355,40 @@ public class LanguageControllerScript : MonoBehaviour
         {
             // Slovak falls back to English text.
             case "Slovak":
-                _iDeviceLanguage = _textData.EN;
+                _iLanguageIndex = _textData.EN;
                 break;
 
             case "English":
-                _iDeviceLanguage = _textData.EN;
+                _iLanguageIndex = _textData.EN;
                 break;
 				
             // Dutch is mapped to the German text column.
             case "Dutch":
-                _iDeviceLanguage = _textData.DE;
+                _iLanguageIndex = _textData.DE;
                 break;
 
             case "French":
-                _iDeviceLanguage = _textData.FR;
+                _iLanguageIndex = _textData.FR;
                 break;
 
             case "German":
-                _iDeviceLanguage = _textData.DE;
+                _iLanguageIndex = _textData.DE;
                 break;
 
             case "Italian":
-                _iDeviceLanguage = _textData.IT;
+                _iLanguageIndex = _textData.IT;
                 break;
 
             case "Portuguese":
-                _iDeviceLanguage = _textData.PT;
+                _iLanguageIndex = _textData.PT;
                 break;
 
             case "Spanish":
-                _iDeviceLanguage = _textData.ES;
+                _iLanguageIndex = _textData.ES;
                 break;
 
             default:
-                _iDeviceLanguage = _textData.EN;
+                _iLanguageIndex = _textData.EN;
                 break;
         }
 	}
@@ -398,10 +398,10 @@ public class LanguageControllerScript : MonoBehaviour
 	/// UI.
 	/// </summary>
 	public void NextLanguage() {
-		_iDeviceLanguage++;
+		_iLanguageIndex++;
 		
-		if (_iDeviceLanguage > _LANG_TOTAL - 1) {
-			_iDeviceLanguage = 0;
+		if (_iLanguageIndex > _LANG_TOTAL - 1) {
+			_iLanguageIndex = 0;
 		}
 		
 		ChangeLanguageInGame();
@@ -411,10 +411,10 @@ public class LanguageControllerScript : MonoBehaviour
 	/// Cycles backward, wrapping from 0 to 5.
 	/// </summary>
 	public void PreviousLanguage() {
-		_iDeviceLanguage--;
+		_iLanguageIndex--;
 		
-		if ( _iDeviceLanguage < 0) {
-			_iDeviceLanguage = _LANG_TOTAL - 1;
+		if ( _iLanguageIndex < 0) {
+			_iLanguageIndex = _LANG_TOTAL - 1;
 		}
 		
 		ChangeLanguageInGame();
@@ -425,7 +425,7 @@ public class LanguageControllerScript : MonoBehaviour
 	/// recognises. A session ended any other way keeps the previously stored value.
 	/// </summary>
 	void OnApplicationQuit() {
-		switch (_iDeviceLanguage)
+		switch (_iLanguageIndex)
 		{
 			case 0:
 				PlayerPrefs.SetString ("Language", "English");
@@ -466,7 +466,7 @@ public class LanguageControllerScript : MonoBehaviour
 	/// are indices in the tk2d sprite collection; languages not listed use the English flag.
 	/// </summary>
 	void ChangeLanguageInGame() {
-		switch(_iDeviceLanguage) {
+		switch(_iLanguageIndex) {
 			case 0:
 			languageIcon.SetSprite(59);
 			break;
@@ -568,35 +568,35 @@ public class LanguageControllerScript : MonoBehaviour
     /// </summary>
     void ChangeSpecificMesh(TextMeshPro textMesh, int textId) {
         
-        var newText = _textData.allTexts[textId].texts[_iDeviceLanguage].Replace("/n", "\n");
+        var newText = _textData.allTexts[textId].texts[_iLanguageIndex].Replace("/n", "\n");
         textMesh.text = newText;
 	}
 
 	public string GetSelect() {
-		return _textData.allTexts[iSelect].texts[_iDeviceLanguage];
+		return _textData.allTexts[iSelect].texts[_iLanguageIndex];
 	}
 
 	public string GetEquipped() {
-		return _textData.allTexts[iEquipped].texts[_iDeviceLanguage];
+		return _textData.allTexts[iEquipped].texts[_iLanguageIndex];
 	}
 
 	public string GetBuy() {
-		return _textData.allTexts[iBuy].texts[_iDeviceLanguage];
+		return _textData.allTexts[iBuy].texts[_iLanguageIndex];
 	}
 
 	public string GetDailyBonus() {
-		return _textData.allTexts[iDailyBonus].texts[_iDeviceLanguage];
+		return _textData.allTexts[iDailyBonus].texts[_iLanguageIndex];
 	}
 	public string GetNotificationText() {
-		return _textData.allTexts[iDailyNotificationTitle].texts[_iDeviceLanguage];
+		return _textData.allTexts[iDailyNotificationTitle].texts[_iLanguageIndex];
 	}
 	
 	public string GetNotificationBody() {
-		return _textData.allTexts[iDailyNotificationBody].texts[_iDeviceLanguage];
+		return _textData.allTexts[iDailyNotificationBody].texts[_iLanguageIndex];
 	}
 
 	public string GetClaim() {
-		return _textData.allTexts[iClaim].texts[_iDeviceLanguage];
+		return _textData.allTexts[iClaim].texts[_iLanguageIndex];
 	}
 
 	/// <summary>
@@ -606,28 +606,28 @@ public class LanguageControllerScript : MonoBehaviour
 	public string GetNextTutorialStage(int stage) {
 		switch(stage) {
 			case 0:
-				return _textData.allTexts[Welcome].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[Welcome].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 1:
-				return _textData.allTexts[SwipeRight].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[SwipeRight].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 2:
-				return _textData.allTexts[Nice].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[Nice].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 3:
-				return _textData.allTexts[PrepareToJumpOverObstacle].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[PrepareToJumpOverObstacle].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 4:
-				return _textData.allTexts[Great].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[Great].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 5:
-				return _textData.allTexts[PrepareToSlideUnderObstacle].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[PrepareToSlideUnderObstacle].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 6:
-				return _textData.allTexts[Excellent].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[Excellent].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			case 7:
-				return _textData.allTexts[OneLastThing].texts[_iDeviceLanguage].Replace("/n", "\n");
+				return _textData.allTexts[OneLastThing].texts[_iLanguageIndex].Replace("/n", "\n");
 				
 			default:
 				return string.Empty;
@@ -635,35 +635,35 @@ public class LanguageControllerScript : MonoBehaviour
 	}
 
 	public string GetTutorialFailMessage() {
-		return _textData.allTexts[NeverMind].texts[_iDeviceLanguage].Replace("/n", "\n");
+		return _textData.allTexts[NeverMind].texts[_iLanguageIndex].Replace("/n", "\n");
 	}
 
 	public string GetMultiplierInfo(int multiplier) {
-		return _textData.allTexts[iMultiplierInfo].texts[_iDeviceLanguage] + multiplier + "x";
+		return _textData.allTexts[iMultiplierInfo].texts[_iLanguageIndex] + multiplier + "x";
 	}
 
 	public string GetFullyUpgradedText() {
-		return _textData.allTexts[iFullyUpgraded].texts[_iDeviceLanguage];
+		return _textData.allTexts[iFullyUpgraded].texts[_iLanguageIndex];
 	}
 
 	public string GetIdolUpgradeText(int value) {
-		return _textData.allTexts[IncreaseIdolValue].texts[_iDeviceLanguage] + value;
+		return _textData.allTexts[IncreaseIdolValue].texts[_iLanguageIndex] + value;
 	}
 
 	public string GetHavingFun() {
-		return _textData.allTexts[iHavingFun].texts[_iDeviceLanguage];
+		return _textData.allTexts[iHavingFun].texts[_iLanguageIndex];
 	}
 
 	public string GetGiveUsStars() {
-		return _textData.allTexts[iGiveUsStars].texts[_iDeviceLanguage];
+		return _textData.allTexts[iGiveUsStars].texts[_iLanguageIndex];
 	}
 
 	public string GetThanks() {
-		return _textData.allTexts[iThankYou].texts[_iDeviceLanguage];
+		return _textData.allTexts[iThankYou].texts[_iLanguageIndex];
 	}
 	
 	public string GetRevive() {
-		return _textData.allTexts[iRevive].texts[_iDeviceLanguage];
+		return _textData.allTexts[iRevive].texts[_iLanguageIndex];
 	}
 
 	/// <summary>
@@ -673,19 +673,19 @@ public class LanguageControllerScript : MonoBehaviour
 	public string GetMagnetUpgradeText(int level) {
 		switch(level) {
 			case 0:
-				return _textData.allTexts[UnlockCoinMagnet].texts[_iDeviceLanguage];
+				return _textData.allTexts[UnlockCoinMagnet].texts[_iLanguageIndex];
 				
 			case 1:
-				return _textData.allTexts[IncreaseMagnetDuration].texts[_iDeviceLanguage].Replace("[X]", "250");
+				return _textData.allTexts[IncreaseMagnetDuration].texts[_iLanguageIndex].Replace("[X]", "250");
 				
 			case 3:
-				return _textData.allTexts[IncreaseMagnetDuration].texts[_iDeviceLanguage].Replace("[X]", "250");
+				return _textData.allTexts[IncreaseMagnetDuration].texts[_iLanguageIndex].Replace("[X]", "250");
 				
 			case 2:
-				return _textData.allTexts[CoinMagnetDoubles].texts[_iDeviceLanguage];
+				return _textData.allTexts[CoinMagnetDoubles].texts[_iLanguageIndex];
 				
 			case 4:
-				return _textData.allTexts[CoinMagnetTriples].texts[_iDeviceLanguage];
+				return _textData.allTexts[CoinMagnetTriples].texts[_iLanguageIndex];
 				
 			default:
 				return string.Empty;
@@ -693,11 +693,11 @@ public class LanguageControllerScript : MonoBehaviour
 	}
 
 	public string GetBestScoreText() {
-		return _textData.allTexts[iNewBestScore].texts[_iDeviceLanguage];
+		return _textData.allTexts[iNewBestScore].texts[_iLanguageIndex];
 	}
 	
 	public string GetBestDistanceText() {
-		return _textData.allTexts[iNewBestDistance].texts[_iDeviceLanguage];
+		return _textData.allTexts[iNewBestDistance].texts[_iLanguageIndex];
 	}
 
 	/// <summary>
@@ -708,19 +708,19 @@ public class LanguageControllerScript : MonoBehaviour
 
 		switch(level) {
 			case 0:
-				return _textData.allTexts[SilverCoinsStart].texts[_iDeviceLanguage].Replace("XXXX", 1500.ToString());
+				return _textData.allTexts[SilverCoinsStart].texts[_iLanguageIndex].Replace("XXXX", 1500.ToString());
 				
 			case 1:
-				return _textData.allTexts[SilverCoinsStart].texts[_iDeviceLanguage].Replace("XXXX", 1000.ToString());
+				return _textData.allTexts[SilverCoinsStart].texts[_iLanguageIndex].Replace("XXXX", 1000.ToString());
 				
 			case 2:
-				return _textData.allTexts[GoldenCoinStart].texts[_iDeviceLanguage].Replace("XXXX", 3000.ToString());
+				return _textData.allTexts[GoldenCoinStart].texts[_iLanguageIndex].Replace("XXXX", 3000.ToString());
 				
 			case 3:
-				return _textData.allTexts[GoldenCoinStart].texts[_iDeviceLanguage].Replace("XXXX", 2500.ToString());
+				return _textData.allTexts[GoldenCoinStart].texts[_iLanguageIndex].Replace("XXXX", 2500.ToString());
 				
 			case 4:
-				return _textData.allTexts[GoldenCoinStart].texts[_iDeviceLanguage].Replace("XXXX", 2000.ToString());
+				return _textData.allTexts[GoldenCoinStart].texts[_iLanguageIndex].Replace("XXXX", 2000.ToString());
 				
 			default:
 				return string.Empty;
@@ -734,19 +734,19 @@ public class LanguageControllerScript : MonoBehaviour
 	public string GetInvulnerabilityUpgradeText(int level, float distance) {
 		switch(level) {
 			case 1:
-				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iDeviceLanguage].Replace("[X]", "375");
+				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iLanguageIndex].Replace("[X]", "375");
 				
 			case 0:
-				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iDeviceLanguage].Replace("[X]", "250");
+				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iLanguageIndex].Replace("[X]", "250");
 				
 			case 4:
-				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iDeviceLanguage].Replace("[X]", "750");
+				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iLanguageIndex].Replace("[X]", "750");
 				
 			case 3:
-				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iDeviceLanguage].Replace("[X]", "625");
+				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iLanguageIndex].Replace("[X]", "625");
 				
 			case 2:
-				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iDeviceLanguage].Replace("[X]", "500");
+				return _textData.allTexts[IncreaseInvulnerabilityDuration].texts[_iLanguageIndex].Replace("[X]", "500");
 				
 			default:
 				return string.Empty;
@@ -757,23 +757,23 @@ public class LanguageControllerScript : MonoBehaviour
 		
 		switch(skin) {
 			case 0:
-				return _textData.allTexts[BonusIdol].texts[_iDeviceLanguage];
+				return _textData.allTexts[BonusIdol].texts[_iLanguageIndex];
 				
 			case 1:
-				return _textData.allTexts[AllCoinsGolden].texts[_iDeviceLanguage];
+				return _textData.allTexts[AllCoinsGolden].texts[_iLanguageIndex];
 				
 			case 2:
-				return _textData.allTexts[BonusMagnet].texts[_iDeviceLanguage];
+				return _textData.allTexts[BonusMagnet].texts[_iLanguageIndex];
 				
 			case 3:
-				return _textData.allTexts[BonusInvulnerability].texts[_iDeviceLanguage];
+				return _textData.allTexts[BonusInvulnerability].texts[_iLanguageIndex];
 				
 			case 4:
-				return _textData.allTexts[BonusRevive].texts[_iDeviceLanguage];
+				return _textData.allTexts[BonusRevive].texts[_iLanguageIndex];
 				
 			default:
 				// Skins above 4 read row BonusIdol + skin; for example skin 5 reads row 27.
-				return _textData.allTexts[BonusIdol + skin].texts[_iDeviceLanguage];
+				return _textData.allTexts[BonusIdol + skin].texts[_iLanguageIndex];
 		}
 	}
 	
@@ -785,11 +785,11 @@ public class LanguageControllerScript : MonoBehaviour
 		if(asset == 0)
 			return string.Empty;
 		
-		return _textData.allTexts[ScoreBonus + asset - 1].texts[_iDeviceLanguage];
+		return _textData.allTexts[ScoreBonus + asset - 1].texts[_iLanguageIndex];
 	}
 
 	public string GetTextOnIndex(int index) {
-		return _textData.allTexts[index].texts[_iDeviceLanguage];
+		return _textData.allTexts[index].texts[_iLanguageIndex];
     }
 
     /// <summary>
@@ -798,7 +798,7 @@ public class LanguageControllerScript : MonoBehaviour
     /// </summary>
     public string GetQuitToMenu()
     {
-        switch (_iDeviceLanguage)
+        switch (_iLanguageIndex)
         {
             case 0:
                 return "QUIT TO MENU?";
@@ -819,7 +819,7 @@ public class LanguageControllerScript : MonoBehaviour
 
     public string GetLostProgress()
     {
-        switch (_iDeviceLanguage)
+        switch (_iLanguageIndex)
         {
             case 0:
                 return "YOUR CURRENT GAME PROGRESS WILL BE LOST.";
