@@ -568,8 +568,7 @@ public class LanguageControllerScript : MonoBehaviour
     /// </summary>
     void ChangeSpecificMesh(TextMeshPro textMesh, int textId) {
         
-        var newText = _textData.allTexts[textId].texts[_iLanguageIndex].Replace("/n", "\n");
-        textMesh.text = newText;
+        textMesh.text = _textData.allTexts[textId].texts[_iLanguageIndex].Replace("/n", "\n");
 	}
 
 	public string GetSelect() {
