@@ -6,7 +6,7 @@ using UnityEngine;
 public class ScrollInStoreForSkinsScript : MonoBehaviour {
     private bool _bMove;
     private float step;
-    private float r;
+    private float _fProgress;
     private float speed = 5.5f;
     Vector3 _v3TargetPosition = Vector3.zero;
 	// Use this for initialization
@@ -19,16 +19,16 @@ public class ScrollInStoreForSkinsScript : MonoBehaviour {
     {
         if (_bMove)
         {
-            // Runs in FixedUpdate, so r grows by about 5.5 × 0.02 = 0.11 per step at the default
+            // Runs in FixedUpdate, so _fProgress grows by about 5.5 × 0.02 = 0.11 per step at the default
             // timestep.
-            r += step;
-            transform.localPosition = Vector3.Lerp(transform.localPosition, _v3TargetPosition, r);
+            _fProgress += step;
+            transform.localPosition = Vector3.Lerp(transform.localPosition, _v3TargetPosition, _fProgress);
 
-            // Snaps to the target once r passes 0.95, roughly 9 physics steps.
-            if (r >= 0.95f)
+            // Snaps to the target once _fProgress passes 0.95, roughly 9 physics steps.
+            if (_fProgress >= 0.95f)
             {
                 transform.localPosition = _v3TargetPosition;
-                r = 0f;
+                _fProgress = 0f;
                 _bMove = false;
             }
         }
@@ -36,7 +36,7 @@ public class ScrollInStoreForSkinsScript : MonoBehaviour {
 
     public void SetTargetPosition(int position)
     {
-        r = 0f;
+        _fProgress = 0f;
         _bMove = true;
 
         // Each slot is 1.3 units wide; slot 2 goes to x = -2.6.
