@@ -469,11 +469,11 @@ public class ObjectivesController : MonoBehaviour
 
     }
 
-    public void ObjectiveCompleted(ObjectiveData name)
+    public void ObjectiveCompleted(ObjectiveData objective)
     {
         objectivesAnimator.SetTrigger("In");
         AudioControllerScript.Instance.PlayAchievement();
-        name.SetActive();
+        objective.SetActive();
     }
 
     public void UpdateProgressValues(int index, float progress)
